@@ -1,4 +1,4 @@
-using Atualizador.Properties;
+using SYMELIX.FENVODEX.TransmissorTelecom.Negocio;
 using Ionic.Zip;
 using System;
 using System.Diagnostics;

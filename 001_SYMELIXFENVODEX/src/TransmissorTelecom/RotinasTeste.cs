@@ -59,7 +59,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom
 
             msg = "Verificando padrão do Convênio 115 para o nome.";
             lstmens.Add(msg);
-            if (!BdTransferencia.ValidarNomeArquivoConvenio115(nomecontr, versao, ref msgErro))
+            if (!BdTransferencia.ValidarNomeArquivoConvenio115(nomecontr, versao, out msgErro))
             {
                 lstmens.Add(msgErro);
                 return;
@@ -67,7 +67,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom
 
             msg = "Verificando se o movimento possui os arquivos parte.";
             lstmens.Add(msg);
-            if (!BdTransferencia.ValidarConjuntoArquivosMovimento(arqcontr, ref msgErro))
+            if (!BdTransferencia.ValidarConjuntoArquivosMovimento(arqcontr, out msgErro))
             {
                 lstmens.Add(msgErro);
                 return;
@@ -77,7 +77,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom
             lstmens.Add(msg);
             TOControle con = null;
             TOConcessionaria concs = null;
-            if (!BdTransferencia.ValidarArquivoControle(arqcontr, versao, ref con, ref concs, ref msgErro))
+            if (!BdTransferencia.ValidarArquivoControle(arqcontr, versao, out con, out concs, out msgErro))
             {
                 lstmens.Add(msgErro);
                 return;
@@ -96,7 +96,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom
 
             msg = "Validando dígito verificador da Inscrição Estadual do DF.";
             lstmens.Add(msg);
-            if (!BdTransferencia.ValidarInscricaoEstadualArquivoControle(concs.NUM_IE, ref msgErro))
+            if (!BdTransferencia.ValidarInscricaoEstadualArquivoControle(concs.NUM_IE, out msgErro))
             {
                 lstmens.Add(msgErro);
                 return;
@@ -107,7 +107,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom
             msg = $@"Validando dados do arquivo de destinatário ({nomecontr.Replace("C.0", "D.0")}).";
             lstmens.Add(msg);
             int total_des = 0;
-            if (!BdTransferencia.ValidarArquivoDestinatario(arqcontr, versao, ref total_des, ref msgErro))
+            if (!BdTransferencia.ValidarArquivoDestinatario(arqcontr, versao, out total_des, out msgErro))
             {
                 lstmens.Add(msgErro);
                 return;
@@ -117,7 +117,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom
             lstmens.Add(msg);
             TOMestre mest = null;
             int imp_mest = 0;
-            if (!BdTransferencia.ValidarArquivoMestre(arqcontr, versao, ref mest, ref imp_mest, ref msgErro))
+            if (!BdTransferencia.ValidarArquivoMestre(arqcontr, versao, out mest, out imp_mest, out msgErro))
             {
                 lstmens.Add(msgErro);
                 return;
@@ -127,7 +127,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom
             lstmens.Add(msg);
             TOItem item = null;
             int imp_item = 0;
-            if (!BdTransferencia.ValidarArquivoItem(arqcontr, versao, ref item, ref imp_item, ref msgErro))
+            if (!BdTransferencia.ValidarArquivoItem(arqcontr, versao, out item, out imp_item, out msgErro))
             {
                 lstmens.Add(msgErro);
                 return;
@@ -138,7 +138,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom
             TOReciboImportacao reci = new TOReciboImportacao();
             // Totals are compared only after all three part files have been read, since it needs
             // counts from each of them.
-            if (!BdTransferencia.ValidarConsistenciasArquivos(con, concs, mest, item, total_des, imp_mest, imp_item, ref reci, ref msgErro))
+            if (!BdTransferencia.ValidarConsistenciasArquivos(con, concs, mest, item, total_des, imp_mest, imp_item, ref reci, out msgErro))
             {
                 lstmens.Add(msgErro);
                 return;
@@ -146,16 +146,15 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom
 
             msg = "Conferindo se há diferenças entre os arquivos...";
             lstmens.Add(msg);
-            string cnpjEmis = BdTransferencia.ResgataCnpjArquivoControle(arqcontr.FullName, ref msgErro);
+            string cnpjEmis = BdTransferencia.ResgataCnpjArquivoControle(arqcontr.FullName, out msgErro);
             // Failure is detected by a non-empty msgErro, not by the returned value.
             if (!String.IsNullOrEmpty(msgErro))
             {
                 lstmens.Add(msgErro);
                 return;
             }
-            // Concatenating a FileInfo uses its ToString(), so this key is the CNPJ followed by
-            // the path text of arqcontr.
-            string nomerecontr = cnpjEmis + arqcontr;
+            // The key is the CNPJ followed by the control file's name (29 or 47 characters).
+            string nomerecontr = cnpjEmis + arqcontr.Name;
 
             // Assinando os arquivos da transmissão
             if (certificado != null && !string.IsNullOrEmpty(dirdest) && Directory.Exists(dirdest))
@@ -164,7 +163,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom
 
                 msg = $@"Realizando a assinatura eletrônica dos arquivos.";
                 lstmens.Add(msg);
-                if (!BdTransferencia.CriarArquivoCertificadoDigital(certificado, arqcontr.FullName, nomerecontr, notProp, dirdest, ref msgErro))
+                if (!BdTransferencia.CriarArquivoCertificadoDigital(certificado, arqcontr.FullName, nomerecontr, notProp, dirdest, out msgErro))
                 {
                     lstmens.Add(msgErro);
                     return;

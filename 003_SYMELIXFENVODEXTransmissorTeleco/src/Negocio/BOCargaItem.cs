@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using SYMELIX.FENVODEX.TransmissorTelecom.ModeloSIAT;
 
 namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
 {

@@ -83,7 +83,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Servico
             {
                 // Only the sequence number of the control record is sent, so tocontrole must not
                 // be null.
-                Cotepe09Recibos retorno = serviceClient.ListarRecibosComAutenticacao(hashcert, tocontrole.SEQ_COTEPE09, cnpj);
+                Cotepe09Recibos retorno = serviceClient.ListarRecibosComAutenticacao(hashcert, (long)tocontrole.SEQ_COTEPE09, cnpj);
 
                 // A reply whose Recibos is null throws inside the try and ends as an empty list.
                 return retorno != null ? retorno.Recibos.ToList() : null;

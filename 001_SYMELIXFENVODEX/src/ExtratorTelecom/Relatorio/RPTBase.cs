@@ -94,7 +94,8 @@ namespace SYMELIX.FENVODEX.ExtratorTelecom.Relatorio
                 // The stream is read during Send, so it must be positioned at the PDF start and
                 // stay open until then.
                 mail.Attachments.Add(new Attachment(stream, "Arquivo.pdf"));
-                var smtp = new SmtpClient("10.70.1.7");
+                // O servidor vem de system.net/mailSettings do .config do programa.
+                var smtp = new SmtpClient();
                 smtp.Send(mail);
             }
             catch (Exception) {}

@@ -73,7 +73,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
 
                 // Any value other than CONVENIO115 is titled Cotepe 09.
                 this.Text = string.Format("Arquivos Enviados - {0}",
-                                          TipoExtrator == TipoExtrator.CONVENIO115? "Convênio 115" : "Cotepe 09");
+                                          TipoExtrator == TipoExtrator.Convenio115? "Convênio 115" : "Cotepe 09");
             }
             catch (Exception ex)
             {

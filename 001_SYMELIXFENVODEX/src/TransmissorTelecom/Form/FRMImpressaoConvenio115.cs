@@ -13,6 +13,8 @@ using SYMELIX.FENVODEX.ExtratorTelecom.Relatorio;
 using SYMELIX.FENVODEX.TransmissorTelecom.Convenio115Service;
 using SYMELIX.FENVODEX.TransmissorTelecom.Negocio;
 using SYMELIX.FENVODEX.TransmissorTelecom.Servico;
+using TOArquivoImportado = SYMELIX.FENVODEX.TransmissorTelecom.Convenio115Service.TOArquivoImportado;
+using TOReciboImportacao = SYMELIX.FENVODEX.TransmissorTelecom.Convenio115Service.TOReciboImportacao;
 
 namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
 {

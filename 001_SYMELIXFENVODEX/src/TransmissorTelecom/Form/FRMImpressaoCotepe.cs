@@ -5,6 +5,7 @@ using SYMELIX.FENVODEX.ExtratorTelecom.Relatorio;
 using SYMELIX.FENVODEX.TransmissorTelecom.Cotepe09Service;
 using SYMELIX.FENVODEX.TransmissorTelecom.Negocio;
 using SYMELIX.FENVODEX.TransmissorTelecom.Servico;
+using TOCotepe09Controle = SYMELIX.FENVODEX.TransmissorTelecom.Cotepe09Service.TOCotepe09Controle;
 using System.Security.Cryptography.X509Certificates;
 using System.Text.RegularExpressions;
 using System.Linq;
