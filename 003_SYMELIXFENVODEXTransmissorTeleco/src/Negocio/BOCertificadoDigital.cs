@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Text.RegularExpressions;
 
 namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
 {
@@ -217,6 +220,17 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
 
         private string GetOid(string oid)
         {
+            // Mono prints each otherName as DER hex without the OID text, e.g.
+            // "Unknown (160)=0605604C010303A010040E3132...": it is added in the Windows form read
+            // below, "2.16.76.1.3.3=04 0E 31 32 ...".
+            string der = "=" + BitConverter.ToString(CryptoConfig.EncodeOID(oid)).Replace("-", "") + "A0";
+            int posDer = NOME_TEMP.IndexOf(der, StringComparison.Ordinal);
+            if (posDer >= 0 && !NOME_TEMP.Contains(oid))
+            {
+                string hex = new string(NOME_TEMP.Substring(posDer + der.Length + 2).TakeWhile(Uri.IsHexDigit).ToArray());
+                NOME_TEMP += Environment.NewLine + oid + "=" + Regex.Replace(hex, "..", "$0 ");
+            }
+
             if (NOME_TEMP.Contains(oid))
             {
                 // Skips the OID text and one separator character. Then it reads hex byte pairs

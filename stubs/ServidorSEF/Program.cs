@@ -1,0 +1,49 @@
+// Stand-in for the tax office's (SEF) four web services, which can't be had here: it hosts the
+// project's own contracts (TransferService, Convenio115, Cotepe09, MonitorArquivoTelecom) over
+// basicHttpBinding on 127.0.0.1, keeps what it receives in a folder and answers from that.
+// Usage: ServidorSEF.exe [port=28115] [folder=recebidos] [wait seconds=5] [update folder=atualizacao]
+using System;
+using System.IO;
+using System.ServiceModel;
+using System.Threading;
+using SYMELIX.FENVODEX.TransmissorTelecom.Convenio115Service;
+using SYMELIX.FENVODEX.TransmissorTelecom.Cotepe09Service;
+using SYMELIX.FENVODEX.TransmissorTelecom.FileTransfer;
+using SYMELIX.FENVODEX.TransmissorTelecom.MonitorArquivoTelecomService;
+
+namespace ServidorSEF
+{
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            string pasta = AppDomain.CurrentDomain.BaseDirectory;
+            using (Iniciar(args.Length > 0 ? int.Parse(args[0]) : 28115,
+                           args.Length > 1 ? args[1] : Path.Combine(pasta, "recebidos"),
+                           args.Length > 2 ? int.Parse(args[2]) : 5,
+                           args.Length > 3 ? args[3] : Path.Combine(pasta, "atualizacao")))
+            {
+                Console.WriteLine("ServidorSEF em http://127.0.0.1:{0}/ (Ctrl+C encerra)", args.Length > 0 ? args[0] : "28115");
+                Thread.Sleep(Timeout.Infinite);
+            }
+        }
+
+        /// <summary>
+        /// Opens the four services on 127.0.0.1:porta; disposing the result closes them.
+        /// </summary>
+        public static IDisposable Iniciar(int porta, string pastaRecebidos, int esperaSegundos, string pastaAtualizacao)
+        {
+            var host = new ServiceHost(new ServicosSEF(pastaRecebidos, esperaSegundos, pastaAtualizacao),
+                                       new Uri(string.Format("http://127.0.0.1:{0}/", porta)));
+            var buffered = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue, MaxBufferSize = int.MaxValue };
+            var streamed = new BasicHttpBinding { MaxReceivedMessageSize = long.MaxValue, TransferMode = TransferMode.Streamed };
+            buffered.ReaderQuotas.MaxArrayLength = buffered.ReaderQuotas.MaxStringContentLength = int.MaxValue;
+            host.AddServiceEndpoint(typeof(ITransferService), streamed, "TransferService");
+            host.AddServiceEndpoint(typeof(IConvenio115), buffered, "Convenio115");
+            host.AddServiceEndpoint(typeof(ICotepe09), buffered, "Cotepe09");
+            host.AddServiceEndpoint(typeof(IMonitorArquivoTelecom), buffered, "MonitorArquivoTelecom");
+            host.Open();
+            return host;
+        }
+    }
+}
