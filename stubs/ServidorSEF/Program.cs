@@ -17,24 +17,11 @@ namespace ServidorSEF
     {
         public static void Main(string[] args)
         {
-            string pasta = AppDomain.CurrentDomain.BaseDirectory;
-            using (Iniciar(args.Length > 0 ? int.Parse(args[0]) : 28115,
-                           args.Length > 1 ? args[1] : Path.Combine(pasta, "recebidos"),
-                           args.Length > 2 ? int.Parse(args[2]) : 5,
-                           args.Length > 3 ? args[3] : Path.Combine(pasta, "atualizacao")))
-            {
-                Console.WriteLine("ServidorSEF em http://127.0.0.1:{0}/ (Ctrl+C encerra)", args.Length > 0 ? args[0] : "28115");
-                Thread.Sleep(Timeout.Infinite);
-            }
-        }
-
-        /// <summary>
-        /// Opens the four services on 127.0.0.1:porta; disposing the result closes them.
-        /// </summary>
-        public static IDisposable Iniciar(int porta, string pastaRecebidos, int esperaSegundos, string pastaAtualizacao)
-        {
-            var host = new ServiceHost(new ServicosSEF(pastaRecebidos, esperaSegundos, pastaAtualizacao),
-                                       new Uri(string.Format("http://127.0.0.1:{0}/", porta)));
+            string pasta = AppDomain.CurrentDomain.BaseDirectory, porta = args.Length > 0 ? args[0] : "28115";
+            var host = new ServiceHost(new ServicosSEF(args.Length > 1 ? args[1] : Path.Combine(pasta, "recebidos"),
+                                                       args.Length > 2 ? int.Parse(args[2]) : 5,
+                                                       args.Length > 3 ? args[3] : Path.Combine(pasta, "atualizacao")),
+                                       new Uri("http://127.0.0.1:" + porta + "/"));
             var buffered = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue, MaxBufferSize = int.MaxValue };
             var streamed = new BasicHttpBinding { MaxReceivedMessageSize = long.MaxValue, TransferMode = TransferMode.Streamed };
             buffered.ReaderQuotas.MaxArrayLength = buffered.ReaderQuotas.MaxStringContentLength = int.MaxValue;
@@ -43,7 +30,8 @@ namespace ServidorSEF
             host.AddServiceEndpoint(typeof(ICotepe09), buffered, "Cotepe09");
             host.AddServiceEndpoint(typeof(IMonitorArquivoTelecom), buffered, "MonitorArquivoTelecom");
             host.Open();
-            return host;
+            Console.WriteLine("ServidorSEF em http://127.0.0.1:{0}/ (Ctrl+C encerra)", porta);
+            Thread.Sleep(Timeout.Infinite);
         }
     }
 }

@@ -21,7 +21,7 @@ using TOReciboImportacao = SYMELIX.FENVODEX.TransmissorTelecom.Convenio115Servic
 
 namespace ServidorSEF
 {
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple, IncludeExceptionDetailInFaults = true)]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false, IncludeExceptionDetailInFaults = true)]
     public class ServicosSEF : ITransferService, IConvenio115, ICotepe09, IMonitorArquivoTelecom
     {
         private static readonly string[] DESCRICAO = { "", "", "", "Em Processamento", "Processado", "Erro" };

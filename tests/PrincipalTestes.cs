@@ -1,0 +1,83 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SYMELIX.FENVODEX.TransmissorTelecom.Form;
+using SYMELIX.FENVODEX.TransmissorTelecom.Servico;
+using Xunit;
+
+namespace Testes
+{
+    [Collection("SEF")]
+    public class PrincipalTestes
+    {
+        private readonly ServidorFixture sef;
+
+        public PrincipalTestes(ServidorFixture sef)
+        {
+            this.sef = sef;
+        }
+
+        private int Recebidos(string padrao) => Directory.GetFiles(sef.Recebidos, padrao).Length;
+
+        [Fact]
+        public void JanelaPrincipalMostraAVersao()
+        {
+            using (var principal = new FRMPrincipal())
+            {
+                Assert.Equal("Transmissor Telecom - 1.0.00.000", principal.Text);
+            }
+        }
+
+        [Fact]
+        public void DiretoriosRegistradosVoltamDoConfigIni()
+        {
+            string origem = Path.Combine(sef.Pasta, "Área nova", "origem"), destino = Path.Combine(sef.Pasta, "Área nova", "destino");
+            using (var diretorios = new FRMDiretorios())
+            {
+                Arquivos.Campo<TextBox>(diretorios, "TxOrigem").Text = origem;
+                Arquivos.Campo<TextBox>(diretorios, "TxDestino").Text = destino;
+                Arquivos.Mensagens(() => Arquivos.Clicar(diretorios, "BtRegistrar_Click"));
+                var tipo = Arquivos.Campo<ComboBox>(diretorios, "CbTipo");
+                tipo.SelectedIndex = 1;
+                tipo.SelectedIndex = 0;
+                Assert.Equal(origem, Arquivos.Campo<TextBox>(diretorios, "TxOrigem").Text);
+            }
+
+            var bd = new BDTransferenciaArquivo();
+            Assert.True(bd.LerDadosConfigINI("Convenio115", out var dic, out var msgErro), msgErro);
+            Assert.Equal(destino, dic["DIR_ARQUIVOS_DESTINO"]);
+            bd.GravarDadosConfigINI(sef.Origem(1), sef.Destino(1), 1, out msgErro);
+        }
+
+        [Fact]
+        public void TransmitirConvenio115ValidaAssinaEnviaEConfirma()
+        {
+            Arquivos.Movimento(sef.Origem(1), "DF" + Arquivos.CNPJ + "210012403N01C.001");
+            var mensagens = sef.Transmitir(1);
+            Assert.Contains("1 movimento(s) transmitido(s) com sucesso.", mensagens);
+            Assert.Empty(Directory.GetFiles(sef.Destino(1)));
+            Assert.Equal(4, Recebidos("*210012403N01?.001.zip"));
+        }
+
+        [Fact]
+        public void MovimentoSemArquivoItemNaoEEnviado()
+        {
+            var controle = Arquivos.Movimento(sef.Origem(1), "DF" + Arquivos.CNPJ + "210052403N01C.001");
+            File.Delete(controle.FullName.Replace("C.0", "I.0"));
+            var mensagens = sef.Transmitir(1);
+            Assert.Contains(mensagens, m => m.Contains("não possui arquivo 'Item' correspondente"));
+            Assert.Contains("Nenhum movimento foi transmitido.", mensagens);
+            Assert.Equal(0, Recebidos("*210052403*"));
+            Assert.Empty(Directory.GetFiles(sef.Destino(1)));
+        }
+
+        [Fact]
+        public void TransmitirCotepe09ValidaAssinaEnviaEConfirma()
+        {
+            Arquivos.Cotepe09(sef.Origem(2), "202401");
+            var mensagens = sef.Transmitir(2);
+            Assert.Contains("1 arquivo(s) transmitido(s) com sucesso.", mensagens);
+            Assert.Equal(1, Recebidos(Arquivos.CNPJ + "202401CN.txt.zip"));
+        }
+    }
+}
