@@ -14,7 +14,7 @@ namespace Testes
 
         public PrincipalTestes(ServidorFixture sef)
         {
-            this.sef = sef;
+            this.sef = sef.SemContexto();
         }
 
         private int Recebidos(string padrao) => Directory.GetFiles(sef.Recebidos, padrao).Length;

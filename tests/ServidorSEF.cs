@@ -23,8 +23,6 @@ namespace Testes
 
         public ServidorFixture()
         {
-            // The WCF client of Mono completes its calls through the current synchronization context:
-            // the tests block on the thread that owns it, so none is installed.
             WindowsFormsSynchronizationContext.AutoInstall = false;
             servidor = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" 28115 \"{1}\" 1 \"{2}\"", typeof(ServidorSEF.Program).Assembly.Location, Recebidos, Atualizacao)) { UseShellExecute = false });
             for (int tentativa = 0; tentativa < 150 && !Escutando(); tentativa++)
@@ -45,6 +43,16 @@ namespace Testes
             {
                 return false;
             }
+        }
+
+        /// <summary>
+        /// The WCF client of Mono completes its calls through the current synchronization context,
+        /// and a test blocks the thread that owns it: a test class calls this in its constructor.
+        /// </summary>
+        public ServidorFixture SemContexto()
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+            return this;
         }
 
         public string Recebidos => Path.Combine(Pasta, "recebidos");

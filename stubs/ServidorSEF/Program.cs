@@ -22,13 +22,17 @@ namespace ServidorSEF
                                                        args.Length > 2 ? int.Parse(args[2]) : 5,
                                                        args.Length > 3 ? args[3] : Path.Combine(pasta, "atualizacao")),
                                        new Uri("http://127.0.0.1:" + porta + "/"));
-            var buffered = new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue, MaxBufferSize = int.MaxValue };
-            var streamed = new BasicHttpBinding { MaxReceivedMessageSize = long.MaxValue, TransferMode = TransferMode.Streamed };
-            buffered.ReaderQuotas.MaxArrayLength = buffered.ReaderQuotas.MaxStringContentLength = int.MaxValue;
-            host.AddServiceEndpoint(typeof(ITransferService), streamed, "TransferService");
-            host.AddServiceEndpoint(typeof(IConvenio115), buffered, "Convenio115");
-            host.AddServiceEndpoint(typeof(ICotepe09), buffered, "Cotepe09");
-            host.AddServiceEndpoint(typeof(IMonitorArquivoTelecom), buffered, "MonitorArquivoTelecom");
+            // Under Mono each endpoint needs a binding object of its own, or only the first answers.
+            Func<TransferMode, BasicHttpBinding> binding = modo =>
+            {
+                var b = new BasicHttpBinding { TransferMode = modo, MaxReceivedMessageSize = int.MaxValue };
+                b.ReaderQuotas.MaxArrayLength = b.ReaderQuotas.MaxStringContentLength = int.MaxValue;
+                return b;
+            };
+            host.AddServiceEndpoint(typeof(ITransferService), binding(TransferMode.Streamed), "TransferService");
+            host.AddServiceEndpoint(typeof(IConvenio115), binding(TransferMode.Buffered), "Convenio115");
+            host.AddServiceEndpoint(typeof(ICotepe09), binding(TransferMode.Buffered), "Cotepe09");
+            host.AddServiceEndpoint(typeof(IMonitorArquivoTelecom), binding(TransferMode.Buffered), "MonitorArquivoTelecom");
             host.Open();
             Console.WriteLine("ServidorSEF em http://127.0.0.1:{0}/ (Ctrl+C encerra)", porta);
             Thread.Sleep(Timeout.Infinite);

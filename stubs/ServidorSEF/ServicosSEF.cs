@@ -334,7 +334,7 @@ namespace ServidorSEF
             Situacao s = Consultar(r, todos);
             Resultado resultado = Processar(r, todos);
             var controle = resultado.Cotepe ?? new SYMELIX.FENVODEX.TransmissorTelecom.Negocio.TOCotepe09Controle();
-            Func<int, string> valor = coluna => BOUtil.ConverteToDouble(resultado.Linha.RecortaTexto(coluna, 12), 2).ToString("N2");
+            Func<int, string> valor = coluna => BOUtil.ConverteToDouble(resultado.Linha.RecortaTexto(coluna, 12), 2).ToString("N2", new System.Globalization.CultureInfo("pt-BR"));
             return new Cotepe09Recibos
             {
                 Recibos = new[]

@@ -189,8 +189,8 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
                     return;
                 }
 
-                // Select is deferred, so these Replace calls run when the report enumerates the
-                // data, after the finally block. A null error field throws at that point.
+                // The list is built here, since Mono's BindingSource resets the enumerator, which a
+                // Select cannot do. A null error field throws at that point.
                 var dsRecibos = recibos.Select(
                     x =>
                     {
@@ -199,7 +199,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
                         x.ArqMestre_ErroImportacao = x.ArqMestre_ErroImportacao.Replace("importado", "processado");
 
                         return x;
-                    });
+                    }).ToList();
 
                 var report = new RPTBase();
                 report.DataSource = dsRecibos;
