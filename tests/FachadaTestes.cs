@@ -59,6 +59,20 @@ namespace Testes
         }
 
         [Fact]
+        public void ListarArquivosEnviadosValidaOPeriodoEIncluiDezembroInteiro()
+        {
+            var monitor = new BDMonitorArquivoTelecom();
+            Assert.Equal("Referência Inválida!", Assert.Throws<Exception>(() => monitor.ListarArquivosEnviados("132025", "122025", Arquivos.CNPJ, TipoExtrator.Convenio115, "")).Message);
+            Assert.Equal("Referência Inválida!", Assert.Throws<Exception>(() => monitor.ListarArquivosEnviados("022025", "012025", Arquivos.CNPJ, TipoExtrator.Convenio115, "")).Message);
+
+            Arquivos.Movimento(sef.Origem(1), "DF" + Arquivos.CNPJ + "210092403N01C.001");
+            Assert.Contains("1 movimento(s) transmitido(s) com sucesso.", sef.Transmitir(1));
+            // The stand-in takes the time a file arrived from the file itself.
+            File.SetLastWriteTime(Directory.GetFiles(sef.Recebidos, "*210092403N01C.001.zip").Single(), new DateTime(2025, 12, 31, 18, 0, 0));
+            Assert.Contains(monitor.ListarArquivosEnviados("122025", "122025", Arquivos.CNPJ, TipoExtrator.Convenio115, "210092403"), a => a.NomeArquivo.EndsWith("210092403N01C.001"));
+        }
+
+        [Fact]
         public void EnviarMandaORelatorioAoServidorDeEmail()
         {
             var servidor = new TcpListener(IPAddress.Loopback, 2525);

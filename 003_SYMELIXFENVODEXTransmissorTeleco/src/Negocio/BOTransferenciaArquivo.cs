@@ -853,7 +853,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
 
             msgErro = (!string.IsNullOrEmpty(msgErro) ? Environment.NewLine : "") + msgErro;
 
-            return (msgErro.Equals("") || msgErro.StartsWith("ADVERTÊNCIA:"));
+            return (msgErro.Equals("") || msgErro.TrimStart().StartsWith("ADVERTÊNCIA:"));
         }
 
         public SYMELIX.FENVODEX.TransmissorTelecom.FileTransfer.ConsultaCondicaoResponse ConsultaCondicaoArquivo(string nomecontr, string tipo, int versao, ref string msgErro)
