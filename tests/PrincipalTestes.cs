@@ -28,19 +28,39 @@ namespace Testes
             }
         }
 
+        /// <summary>Shows the dialog as the menu does and runs acao in it once it is open.</summary>
+        private static void NoDialogo(FRMDiretorios diretorios, System.Action acao)
+        {
+            var relogio = new Timer { Interval = 200 };
+            relogio.Tick += (s, e) =>
+            {
+                relogio.Stop();
+                acao();
+            };
+            relogio.Start();
+            diretorios.ShowForm(0);
+            relogio.Dispose();
+        }
+
         [Fact]
         public void DiretoriosRegistradosVoltamDoConfigIni()
         {
             string origem = Path.Combine(sef.Pasta, "Área nova", "origem"), destino = Path.Combine(sef.Pasta, "Área nova", "destino");
             using (var diretorios = new FRMDiretorios())
             {
-                Arquivos.Campo<TextBox>(diretorios, "TxOrigem").Text = origem;
-                Arquivos.Campo<TextBox>(diretorios, "TxDestino").Text = destino;
-                Arquivos.Mensagens(() => Arquivos.Clicar(diretorios, "BtRegistrar_Click"));
-                var tipo = Arquivos.Campo<ComboBox>(diretorios, "CbTipo");
-                tipo.SelectedIndex = 1;
-                tipo.SelectedIndex = 0;
-                Assert.Equal(origem, Arquivos.Campo<TextBox>(diretorios, "TxOrigem").Text);
+                NoDialogo(diretorios, () =>
+                {
+                    Arquivos.Campo<TextBox>(diretorios, "TxOrigem").Text = origem;
+                    Arquivos.Campo<TextBox>(diretorios, "TxDestino").Text = destino;
+                    Arquivos.Mensagens(() => Arquivos.Clicar(diretorios, "BtRegistrar_Click"));
+                });
+                string reaberto = null;
+                NoDialogo(diretorios, () =>
+                {
+                    reaberto = Arquivos.Campo<TextBox>(diretorios, "TxOrigem").Text;
+                    diretorios.Close();
+                });
+                Assert.Equal(origem, reaberto);
             }
 
             var bd = new BDTransferenciaArquivo();

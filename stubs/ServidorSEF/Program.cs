@@ -5,6 +5,7 @@
 using System;
 using System.IO;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 using System.Threading;
 using SYMELIX.FENVODEX.TransmissorTelecom.Convenio115Service;
 using SYMELIX.FENVODEX.TransmissorTelecom.Cotepe09Service;
@@ -22,12 +23,16 @@ namespace ServidorSEF
                                                        args.Length > 2 ? int.Parse(args[2]) : 5,
                                                        args.Length > 3 ? args[3] : Path.Combine(pasta, "atualizacao")),
                                        new Uri("http://127.0.0.1:" + porta + "/"));
-            // Under Mono each endpoint needs a binding object of its own, or only the first answers.
-            Func<TransferMode, BasicHttpBinding> binding = modo =>
+            // Under Mono each endpoint needs a binding object of its own, or only the first answers;
+            // and the client loses a request sent on a kept-alive connection the listener has just
+            // closed, so every answer closes its connection.
+            Func<TransferMode, Binding> binding = modo =>
             {
                 var b = new BasicHttpBinding { TransferMode = modo, MaxReceivedMessageSize = int.MaxValue };
                 b.ReaderQuotas.MaxArrayLength = b.ReaderQuotas.MaxStringContentLength = int.MaxValue;
-                return b;
+                var c = new CustomBinding(b);
+                c.Elements.Find<HttpTransportBindingElement>().KeepAliveEnabled = false;
+                return c;
             };
             host.AddServiceEndpoint(typeof(ITransferService), binding(TransferMode.Streamed), "TransferService");
             host.AddServiceEndpoint(typeof(IConvenio115), binding(TransferMode.Buffered), "Convenio115");

@@ -78,8 +78,9 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
         private void FRMDiretorios_FormClosing(Object sender, FormClosingEventArgs e)
         {
             // Closing is cancelled and the form only hidden, so the same instance can be shown
-            // again through ShowForm.
-            e.Cancel = true;
+            // again through ShowForm. A dialog (ShowDialog) is only hidden by Close anyway, and
+            // under Mono a cancelled close keeps its modal loop running.
+            e.Cancel = !Modal;
             this.Hide();
 
             // When the user leaves without registering, the folders shown are saved only if the
