@@ -63,6 +63,7 @@ namespace ServidorSEF
             public int Codigo = 3;
             public string Condicao = "P", Status = "P9", Mensagem = "";
             public DateTime? Processamento;
+            public Resultado Resultado;
         }
 
         private List<Recebido> Recebidos()
@@ -110,7 +111,7 @@ namespace ServidorSEF
             if (!File.Exists(marca))
                 File.WriteAllText(marca, "");
             s.Processamento = File.GetLastWriteTime(marca);
-            Resultado resultado = Processar(controle, todos);
+            Resultado resultado = s.Resultado = Processar(controle, todos);
             if (resultado.Aceito)
             {
                 s.Codigo = 4;
@@ -275,7 +276,7 @@ namespace ServidorSEF
             return arquivos.Select(a => Achar(todos, a.NOM_ARQ_CONTROLE)).Where(r => r != null).Select(r =>
             {
                 Situacao s = Consultar(r, todos);
-                Resultado resultado = Processar(r, todos);
+                Resultado resultado = s.Resultado ?? Processar(r, todos);
                 TOReciboImportacao recibo = new TOReciboImportacao();
                 foreach (var propriedade in typeof(SYMELIX.FENVODEX.TransmissorTelecom.Negocio.TOReciboImportacao).GetProperties())
                     typeof(TOReciboImportacao).GetProperty(propriedade.Name).SetValue(recibo, propriedade.GetValue(resultado.Recibo));
@@ -332,7 +333,7 @@ namespace ServidorSEF
             if (r == null)
                 return null;
             Situacao s = Consultar(r, todos);
-            Resultado resultado = Processar(r, todos);
+            Resultado resultado = s.Resultado ?? Processar(r, todos);
             var controle = resultado.Cotepe ?? new SYMELIX.FENVODEX.TransmissorTelecom.Negocio.TOCotepe09Controle();
             Func<int, string> valor = coluna => BOUtil.ConverteToDouble(resultado.Linha.RecortaTexto(coluna, 12), 2).ToString("N2", new System.Globalization.CultureInfo("pt-BR"));
             return new Cotepe09Recibos
