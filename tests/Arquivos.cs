@@ -43,27 +43,32 @@ namespace Testes
         }
 
         /// <summary>
-        /// Writes a layout-2 movement (control, recipient, master and item files, one record each,
-        /// totals 100,00) and returns the control file. totalMestre changes the master total the
-        /// control file declares.
+        /// Writes a movement (control, recipient, master and item files, one record each, totals
+        /// 100,00) and returns the control file; a 15-character name makes it layout 1, without
+        /// line hashes. totalMestre changes the master total the control file declares.
         /// </summary>
         public static FileInfo Movimento(string pasta, string nome = "DF" + CNPJ + "210012403N01C.001", string totalMestre = "10000")
         {
             Directory.CreateDirectory(pasta);
+            bool v1 = nome.Length == 15;
             string Arquivo(string tipo) => Path.Combine(pasta, nome.Replace("C.0", tipo + ".0"));
             string valor14(string v) => v.PadLeft(14, '0');
-            Gravar(Arquivo("D"), ComHash(Linha(255, 1, "12345678901234", 29, "DESTINATARIO TESTE", 182, "DF")));
-            Gravar(Arquivo("M"), ComHash(Linha(393, 1, "12345678901234", 136, "000000010000" + "000000010000" + "000000001800" + "000000000000" + "000000000000", 196, "N")));
-            Gravar(Arquivo("I"), ComHash(Linha(299, 134, "00000010000" + "00000000000" + "00000000000" + "00000010000" + "00000001800" + "00000000000" + "00000000000" + "1800", 215, "N")));
+            string Nome(string tipo) => nome.Replace("C.0", tipo + ".0").PadRight(v1 ? 15 : 40);
+            string mestre = "000000010000" + "000000010000" + "000000001800" + "000000000000" + "000000000000";
+            string item = "00000010000" + "00000000000" + "00000000000" + "00000010000" + "00000001800" + "00000000000" + "00000000000" + "1800";
+            string totaisItem = valor14("10000") + valor14("0") + valor14("0") + valor14("10000") + valor14("1800") + valor14("0") + valor14("0");
+            Gravar(Arquivo("D"), v1 ? Linha(254, 1, "12345678901234", 29, "DESTINATARIO TESTE", 182, "DF") : ComHash(Linha(255, 1, "12345678901234", 29, "DESTINATARIO TESTE", 182, "DF")));
+            Gravar(Arquivo("M"), v1 ? Linha(254, 1, "12345678901234", 136, mestre, 196, "N") : ComHash(Linha(393, 1, "12345678901234", 136, mestre, 196, "N")));
+            Gravar(Arquivo("I"), v1 ? Linha(254, 132, item, 213, "N") : ComHash(Linha(299, 134, item, 215, "N")));
             string Chave(string tipo) => BOUtil.GerarHashArquivo(Arquivo(tipo));
-            Gravar(Arquivo("C"), Linha(1335,
-                1, CNPJ, 19, IE, 34, "EMPRESA TESTE", 84, "SETOR COMERCIAL SUL", 134, "70000000", 143, "ASA SUL", 173, "BRASILIA", 203, "DF",
+            object[] empresa = { 1, CNPJ, 19, IE, 34, "EMPRESA TESTE", 84, "SETOR COMERCIAL SUL", 134, "70000000", 143, "ASA SUL", 173, "BRASILIA", 203, "DF",
                 307, "0000001", 314, "0000000", 321, "2024030120240301", 337, "000000001000000001",
-                355, valor14(totalMestre) + valor14("10000") + valor14("1800") + valor14("0") + valor14("0"),
-                425, nome.Replace("C.0", "M.0").PadRight(40), 465, "N", 466, Chave("M"),
-                498, "000000001", 507, "0000000", 548, valor14("10000") + valor14("0") + valor14("0") + valor14("10000") + valor14("1800") + valor14("0") + valor14("0"),
-                646, nome.Replace("C.0", "I.0").PadRight(40), 686, "N", 687, Chave("I"),
-                719, "0000001", 726, nome.Replace("C.0", "D.0").PadRight(40), 766, "N", 767, Chave("D")));
+                355, valor14(totalMestre) + valor14("10000") + valor14("1800") + valor14("0") + valor14("0"), 425, Nome("M") };
+            Gravar(Arquivo("C"), v1
+                ? Linha(797, empresa.Concat(new object[] { 440, "N", 441, Chave("M"), 473, "000000001", 482, "0000000", 523, totaisItem,
+                    621, Nome("I"), 636, "N", 637, Chave("I"), 669, "0000001", 676, Nome("D"), 691, "N", 692, Chave("D") }).ToArray())
+                : Linha(1335, empresa.Concat(new object[] { 465, "N", 466, Chave("M"), 498, "000000001", 507, "0000000", 548, totaisItem,
+                    646, Nome("I"), 686, "N", 687, Chave("I"), 719, "0000001", 726, Nome("D"), 766, "N", 767, Chave("D") }).ToArray()));
             return new FileInfo(Arquivo("C"));
         }
 

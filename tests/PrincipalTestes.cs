@@ -72,20 +72,24 @@ namespace Testes
         [Fact]
         public void TransmitirConvenio115ValidaAssinaEnviaEConfirma()
         {
+            Arquivos.Movimento(sef.Origem(1), "DF0011612NC.001");
             Arquivos.Movimento(sef.Origem(1), "DF" + Arquivos.CNPJ + "210012403N01C.001");
             var mensagens = sef.Transmitir(1);
-            Assert.Contains("1 movimento(s) transmitido(s) com sucesso.", mensagens);
+            Assert.Contains("2 movimento(s) transmitido(s) com sucesso.", mensagens);
             Assert.Empty(Directory.GetFiles(sef.Destino(1)));
             Assert.Equal(4, Recebidos("*210012403N01?.001.zip"));
+            Assert.Equal(4, Recebidos(Arquivos.CNPJ + "DF0011612N?.001.zip"));
         }
 
         [Fact]
-        public void MovimentoSemArquivoItemNaoEEnviado()
+        public void MovimentosRecusadosNaoSaoEnviados()
         {
             var controle = Arquivos.Movimento(sef.Origem(1), "DF" + Arquivos.CNPJ + "210052403N01C.001");
             File.Delete(controle.FullName.Replace("C.0", "I.0"));
+            Arquivos.Movimento(sef.Origem(1), "DF" + Arquivos.CNPJ + "210052404N01C.001", "11000");
             var mensagens = sef.Transmitir(1);
             Assert.Contains(mensagens, m => m.Contains("não possui arquivo 'Item' correspondente"));
+            Assert.Contains(mensagens, m => m.StartsWith("Somatório do Valor Total do arquivo MESTRE"));
             Assert.Contains("Nenhum movimento foi transmitido.", mensagens);
             Assert.Equal(0, Recebidos("*210052403*"));
             Assert.Empty(Directory.GetFiles(sef.Destino(1)));

@@ -23,16 +23,12 @@ namespace ServidorSEF
                                                        args.Length > 2 ? int.Parse(args[2]) : 5,
                                                        args.Length > 3 ? args[3] : Path.Combine(pasta, "atualizacao")),
                                        new Uri("http://127.0.0.1:" + porta + "/"));
-            // Under Mono each endpoint needs a binding object of its own, or only the first answers;
-            // and the client loses a request sent on a kept-alive connection the listener has just
-            // closed, so every answer closes its connection.
+            // Under Mono each endpoint needs a binding object of its own, or only the first answers.
             Func<TransferMode, Binding> binding = modo =>
             {
                 var b = new BasicHttpBinding { TransferMode = modo, MaxReceivedMessageSize = int.MaxValue };
                 b.ReaderQuotas.MaxArrayLength = b.ReaderQuotas.MaxStringContentLength = int.MaxValue;
-                var c = new CustomBinding(b);
-                c.Elements.Find<HttpTransportBindingElement>().KeepAliveEnabled = false;
-                return c;
+                return b;
             };
             host.AddServiceEndpoint(typeof(ITransferService), binding(TransferMode.Streamed), "TransferService");
             host.AddServiceEndpoint(typeof(IConvenio115), binding(TransferMode.Buffered), "Convenio115");

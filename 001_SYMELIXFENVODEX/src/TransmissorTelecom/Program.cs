@@ -27,6 +27,10 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom
         [STAThread]
         static void Main()
         {
+            // Under Mono, HttpWebRequest resumes its awaits on the current SynchronizationContext; the one that
+            // Application.Run installs belongs to the UI thread, blocked in the same WCF call, which then waits
+            // until sendTimeout.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             // CatchException routes UI-thread exceptions to Application.ThreadException; only

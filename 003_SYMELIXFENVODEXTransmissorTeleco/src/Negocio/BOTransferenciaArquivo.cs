@@ -336,7 +336,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                         nomarq = nomarq.Length > 29 ? nomarq.Substring(14) : nomarq;
 
                         string msgErro = "";
-                        int versao = RetornaVersaoArquivo(nomarq, ref msgErro);
+                        int versao = RetornaVersaoArquivo(nomarq.Length == 29 ? nomarq.Substring(14) : nomarq, ref msgErro);
                         if (!string.IsNullOrEmpty(msgErro))
                         {
                             lstErros.Add(msgErro);

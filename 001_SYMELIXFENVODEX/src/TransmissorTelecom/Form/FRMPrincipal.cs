@@ -73,9 +73,10 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
 
         private void Mensagens(IEnumerable<String> mensagens)
         {
+            // A ListBox item shows only its first line, so each line of a message is an item of its own.
             foreach (String mensagem in mensagens)
             {
-                LbMensagens.Items.Add(mensagem);
+                LbMensagens.Items.AddRange(mensagem.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
             }
             LbMensagens.TopIndex = Math.Max(LbMensagens.Items.Count - 1, 0);
             LbMensagens.Refresh();
