@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.ServiceModel;
 using System.Text;
 using System.Threading.Tasks;
 using SYMELIX.FENVODEX.ExtratorTelecom.Relatorio;
@@ -45,7 +46,7 @@ namespace Testes
             var arquivos = convenio115.ListarArquivosComAutenticacao("hash", "032024", "032024", Arquivos.CNPJ, "210082403");
             Assert.Equal("DF" + Arquivos.CNPJ + "210082403N01C.001", Assert.Single(arquivos).NOM_ARQ_CONTROLE);
             Assert.Equal("EMPRESA TESTE", Assert.Single(convenio115.ListarRecibosComAutenticacao("hash", arquivos)).Contribuinte_RazaoSocial);
-            Assert.Empty(convenio115.ListarArquivosComAutenticacao("", "032024", "032024", Arquivos.CNPJ, "210082403"));
+            Assert.ThrowsAny<FaultException>(() => convenio115.ListarArquivosComAutenticacao("", "032024", "032024", Arquivos.CNPJ, "210082403"));
 
             var monitor = new BDMonitorArquivoTelecom();
             Assert.True(monitor.VerificaAutenticacaoCertificado("hash"));
@@ -55,7 +56,7 @@ namespace Testes
             var cotepe09 = new BDCotepe09();
             var controle = Assert.Single(cotepe09.ListarArquivosComAutenticacao("hash", "042024", "042024", Arquivos.CNPJ));
             Assert.Equal("EMITENTE TESTE", Assert.Single(cotepe09.ListarRecibosComAutenticacao("hash", controle, Arquivos.CNPJ)).Item_RazaoSocial);
-            Assert.Empty(cotepe09.ListarArquivosComAutenticacao("", "042024", "042024", Arquivos.CNPJ));
+            Assert.ThrowsAny<FaultException>(() => cotepe09.ListarArquivosComAutenticacao("", "042024", "042024", Arquivos.CNPJ));
         }
 
         [Fact]
@@ -108,6 +109,10 @@ namespace Testes
             servidor.Stop();
             Assert.Contains("RCPT TO:<destinatario@mail.example>", recebido.Result);
             Assert.Contains("Subject: Recibo de Entrega", recebido.Result);
+
+            // With the mail server down the failure reaches the caller.
+            using (var relatorio = new RPTBase())
+                Assert.Throws<Exception>(() => relatorio.Enviar("Recibo de Entrega", "Segue o recibo.", new MemoryStream(new byte[1])));
         }
     }
 }

@@ -45,6 +45,7 @@ namespace Testes
         [Fact]
         public void DiretoriosRegistradosVoltamDoConfigIni()
         {
+            bool erro = false;
             string origem = Path.Combine(sef.Pasta, "Área nova", "origem"), destino = Path.Combine(sef.Pasta, "Área nova", "destino");
             using (var diretorios = new FRMDiretorios())
             {
@@ -61,12 +62,30 @@ namespace Testes
                     diretorios.Close();
                 });
                 Assert.Equal(origem, reaberto);
+                erro = diretorios.EhErro;
             }
 
             var bd = new BDTransferenciaArquivo();
             Assert.True(bd.LerDadosConfigINI("Convenio115", out var dic, out var msgErro), msgErro);
             Assert.Equal(destino, dic["DIR_ARQUIVOS_DESTINO"]);
             bd.GravarDadosConfigINI(sef.Origem(1), sef.Destino(1), 1, out msgErro);
+            // Closed without Registrar.
+            Assert.True(erro);
+        }
+
+        [Fact]
+        public void ProgressoSoSeguraOFechamentoDoUsuario()
+        {
+            using (var progresso = new FRMProgresso())
+            {
+                var fechar = typeof(FRMProgresso).GetMethod("FrmProgresso_FormClosing", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                var usuario = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                var saida = new FormClosingEventArgs(CloseReason.ApplicationExitCall, false);
+                fechar.Invoke(progresso, new object[] { progresso, usuario });
+                fechar.Invoke(progresso, new object[] { progresso, saida });
+                Assert.True(usuario.Cancel);
+                Assert.False(saida.Cancel);
+            }
         }
 
         [Fact]

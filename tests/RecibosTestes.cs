@@ -72,6 +72,9 @@ namespace Testes
                 Arquivos.Campo<ComboBox>(form, "ddlCertificados").SelectedIndex = 0;
                 Assert.Equal(new[] { "Erro ao executar a pesquisa.\nReferência inválida!".Replace("\n", System.Environment.NewLine) },
                              Arquivos.Mensagens(() => Arquivos.Clicar(form, "btnListar_Click")));
+                // The waiting line that the failed search left, checked and printed.
+                Arquivos.Campo<CheckedListBox>(form, "cklRecibos").SetItemChecked(0, true);
+                Assert.StartsWith("Erro ao imprimir os recibos.", Assert.Single(Arquivos.Mensagens(() => Arquivos.Clicar(form, "btnImprimir_Click"))));
 
                 Arquivos.Campo<MaskedTextBox>(form, "txtAnoMesInicial").Text = "032024";
                 Arquivos.Campo<MaskedTextBox>(form, "txtAnoMesFinal").Text = "032024";
@@ -94,10 +97,17 @@ namespace Testes
             {
                 form.Show();
                 Arquivos.Campo<ComboBox>(form, "ddlCertificados").SelectedIndex = 0;
+                var recibos = Arquivos.Campo<CheckedListBox>(form, "cklRecibos");
+                // A search that finds nothing, its message line checked and printed.
+                Arquivos.Campo<MaskedTextBox>(form, "txtAnoMesInicial").Text = "012020";
+                Arquivos.Campo<MaskedTextBox>(form, "txtAnoMesFinal").Text = "012020";
+                Arquivos.Mensagens(() => Arquivos.Clicar(form, "btnListar_Click"));
+                recibos.SetItemChecked(0, true);
+                Assert.StartsWith("Erro ao imprimir os recibos.", Assert.Single(Arquivos.Mensagens(() => Arquivos.Clicar(form, "btnImprimir_Click"))));
+
                 Arquivos.Campo<MaskedTextBox>(form, "txtAnoMesInicial").Text = "022024";
                 Arquivos.Campo<MaskedTextBox>(form, "txtAnoMesFinal").Text = "022024";
                 Arquivos.Clicar(form, "btnListar_Click");
-                var recibos = Arquivos.Campo<CheckedListBox>(form, "cklRecibos");
                 Assert.Single(recibos.Items);
                 recibos.SetItemChecked(0, true);
                 Arquivos.Clicar(form, "btnImprimir_Click");

@@ -99,6 +99,8 @@ namespace Testes
             Assert.False(bd.ValidarCnpjArquivoControleCotepe09("99888777000166", arquivo, out msgErro));
 
             string linha = File.ReadAllText(arquivo.FullName).TrimEnd();
+            File.WriteAllText(arquivo.FullName, linha + "|1A2B3C4D");
+            Assert.True(bd.ValidarArquivoControleCotepe09(arquivo, out controle, out msgErro), msgErro);
             var casos = new Dictionary<string, string>
             {
                 { linha.Substring(0, 226) + "202402" + linha.Substring(232), "Referência" },
@@ -123,6 +125,7 @@ namespace Testes
             Assert.Equal(1, total);
             Assert.True(bd.ValidarArquivoMestre(controle, 200000, out var mestre, out total, out msgErro), msgErro);
             Assert.Equal(18.0, mestre.VAL_ICMS, 2);
+            Assert.Contains("Encontrado=331", Assert.Throws<ApplicationException>(() => new BOCargaItem().ProcessaLinha(new string('0', 331), 1, out _)).Message);
             Assert.True(bd.ValidarArquivoItem(controle, 200000, out var item, out total, out msgErro), msgErro);
             Assert.Equal(100.0, item.VAL_BC_ICMS, 2);
 
@@ -248,6 +251,8 @@ namespace Testes
             Assert.DoesNotContain("acentuação", File.ReadAllText(texto + ".rsa", BOUtil.EncodingIso88591()));
             rsa.DecryptFile(texto + ".rsa");
             Assert.Equal("linha com acentuação\r\nsegunda linha\r\n", File.ReadAllText(texto, BOUtil.EncodingIso88591()).Replace(Environment.NewLine, "\r\n"));
+            File.WriteAllText(texto + ".rsa", BORsa.GetVersion() + "\r\nnão é base64\r\n");
+            Assert.Throws<InvalidOperationException>(() => rsa.DecryptFile(texto + ".rsa"));
             File.WriteAllText(texto + ".rsa", "RSA-SYMELIX 0.1\r\n");
             Assert.Throws<InvalidOperationException>(() => rsa.DecryptFile(texto + ".rsa"));
             Assert.Throws<InvalidOperationException>(() => new BORsa("1234567"));
@@ -257,6 +262,11 @@ namespace Testes
             Assert.True(bd.ParticionarArquivo(new FileInfo(grande), "grande.zip", pasta, out msgErro), msgErro);
             Assert.Equal(5120000, new FileInfo(grande + "_PART.001-002").Length);
             Assert.Equal(new byte[] { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9 }.Select(b => (byte)(b + 5120000 % 256)).ToArray(), File.ReadAllBytes(grande + "_PART.002-002"));
+
+            string linhas = Path.Combine(pasta, "linhas.txt");
+            File.WriteAllText(linhas, string.Concat(Enumerable.Range(0, 60).Select(i => new string((char)('a' + i % 26), 100000) + Environment.NewLine)));
+            Assert.True(new BOTransferenciaArquivo().ParticionarArquivo(new FileInfo(linhas), pasta, out msgErro), msgErro);
+            Assert.Equal(File.ReadAllText(linhas), File.ReadAllText(linhas + "_PART.001-002") + File.ReadAllText(linhas + "_PART.002-002"));
 
             Assert.True(bd.CompactarArquivo("movimento.txt", pasta, out msgErro));
             Assert.False(File.Exists(texto));
@@ -310,6 +320,18 @@ namespace Testes
             Assert.True(assinatura.CheckSignature(certificado, true));
             Assert.Equal("#R1", ((System.Security.Cryptography.Xml.Reference)assinatura.SignedInfo.References[0]).Uri);
             Assert.Equal(0, new BOCertificadoEmXML().RemoveAssinatura(documento.OuterXml, false).GetElementsByTagName("Signature").Count);
+            Assert.Equal("recibo", new BOCertificadoEmXML().AssinaXML(certificado, "<recibo>ok</recibo>", false, null, null).GetElementsByTagName("Signature")[0].ParentNode.Name);
+
+            // Each NFe of a batch is signed over its own infNFe.
+            string lote = Path.Combine(pasta, "lote.xml");
+            File.WriteAllText(lote, "<enviNFe><NFe><infNFe Id=\"NFe1\">a</infNFe></NFe><NFe><infNFe Id=\"NFe2\">b</infNFe></NFe></enviNFe>");
+            var notas = new BOCertificadoEmXML().AssinaXMLNFE(certificado, lote, false).GetElementsByTagName("NFe");
+            for (int i = 0; i < 2; i++)
+            {
+                var nota = new System.Security.Cryptography.Xml.SignedXml((XmlElement)notas[i]);
+                nota.LoadXml((XmlElement)((XmlElement)notas[i]).GetElementsByTagName("Signature")[0]);
+                Assert.Equal("#NFe" + (i + 1), ((System.Security.Cryptography.Xml.Reference)nota.SignedInfo.References[0]).Uri);
+            }
 
             string original = Path.Combine(pasta, "original.txt");
             File.WriteAllText(original, "conteudo do movimento");

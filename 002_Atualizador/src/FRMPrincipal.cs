@@ -39,7 +39,7 @@ namespace Atualizador
 
             while (true)
             {
-                var processo = Process.GetProcesses().FirstOrDefault(p=>p.ProcessName?.IndexOf(nome_programa) > -1);
+                var processo = Process.GetProcesses().FirstOrDefault(p=>p.MainWindowTitle?.IndexOf(nome_programa) > -1);
 
                 if (processo == null)
                 {

@@ -86,8 +86,8 @@ namespace Reciclador
                             // includes a move that fails after the delete has already succeeded.
                             File.Move(atualizadorM, atualizador);
                             // The timer is stopped before the flag is cleared, so no further move
-                            // is attempted.
-                            _timer.Change(Timeout.Infinite, Timeout.Infinite);
+                            // is attempted; the first tick may run before the field is set.
+                            _timer?.Change(Timeout.Infinite, Timeout.Infinite);
                             _isActive = false;
                         }
                         catch (Exception)

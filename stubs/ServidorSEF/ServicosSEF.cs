@@ -78,7 +78,7 @@ namespace ServidorSEF
 
         private static Recebido Achar(List<Recebido> todos, string nome)
         {
-            return todos.FirstOrDefault(r => r.Nome.Equals((nome ?? "").Trim(), StringComparison.OrdinalIgnoreCase));
+            return todos.FirstOrDefault(r => r.Nome.Equals(nome, StringComparison.OrdinalIgnoreCase));
         }
 
         private static bool Filtra(Recebido r, string cnpj, string nomeArquivo)

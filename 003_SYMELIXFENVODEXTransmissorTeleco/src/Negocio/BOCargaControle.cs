@@ -429,10 +429,9 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             {
                 string[] split = linha.Split('|');
                 string linhaSemCRC = linha;
-                // The CRC part is dropped only when splitting yields more than two pieces. With
-                // exactly one '|', the whole line, CRC included, goes to the length check. The
-                // error message reports the length of the full line, not the trimmed one.
-                if (split.Length > 2)
+                // The CRC part after the first '|' is dropped before the length check. The error
+                // message reports the length of the full line, not the trimmed one.
+                if (split.Length > 1)
                     linhaSemCRC = split[0];
 
                 if (linhaSemCRC.Length != 316)

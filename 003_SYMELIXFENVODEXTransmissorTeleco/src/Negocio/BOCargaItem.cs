@@ -128,10 +128,10 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         ///</summary>
         public void ProcessaLinha(string linha, int idCarga, out TOItem toItem)
         {
-            // This is only a lower bound: longer lines, such as 331-character ones, pass and are
-            // read with the 254-character offsets.
-            if (linha.Length < 254)
-                throw new ApplicationException("Tamanho da linha do arquivo ITEM invalido! Esperado=254. Encontrado=" + (linha.Length - 1));
+            // Only the 254-character version-100000 line is read here, so 331-character lines
+            // throw.
+            if (linha.Length != 254)
+                throw new ApplicationException("Tamanho da linha do arquivo ITEM invalido! Esperado=254. Encontrado=" + linha.Length);
 
             linha = " " + linha; // por enquanto o Campo 1 (linha) eh null porque o item nao tem esse campo preenchido
 

@@ -100,7 +100,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             // Accepts only the 254- and 258-character version-100000 lengths, so 425-character
             // lines throw here.
             if (linha.Length != 254 && linha.Length != 258)
-                throw new ApplicationException("Tamanho da linha do arquivo MESTRE invalido! Esperado=254 ou 258 caracteres. Encontrado=" + (linha.Length - 1));
+                throw new ApplicationException("Tamanho da linha do arquivo MESTRE invalido! Esperado=254 ou 258 caracteres. Encontrado=" + linha.Length);
 
             linha = " " + linha; //insere um caractere braco no indice 0 para ajustar os campos de acordo com a posicao no manual do contribuinte
 

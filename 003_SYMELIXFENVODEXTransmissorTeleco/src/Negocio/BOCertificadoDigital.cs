@@ -95,25 +95,26 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         public X509Certificate2 BuscaCertificado(string caminhoCertificado, string senha)
         {
             //Carregar o arquivo PFX
-            FileStream
-                fs = new FileStream(caminhoCertificado, FileMode.Open);
+            using (FileStream
+                fs = new FileStream(caminhoCertificado, FileMode.Open, FileAccess.Read))
+            {
+                // Reads the whole PFX into memory. A null or empty senha uses the constructor
+                // without a password. A wrong password still closes the file.
+                byte[]
+                    cdata = new byte[fs.Length];
 
-            // Reads the whole PFX into memory. A null or empty senha uses the constructor without
-            // a password.
-            byte[]
-                cdata = new byte[fs.Length];
+                fs.Read(cdata, 0, cdata.Length);
 
-            fs.Read(cdata, 0, cdata.Length);
+                X509Certificate2
+                    objCertificado = (!string.IsNullOrEmpty(senha))
+                        ? new X509Certificate2(cdata, senha)
+                        : new X509Certificate2(cdata);
 
-            X509Certificate2
-                objCertificado = (!string.IsNullOrEmpty(senha))
-                    ? new X509Certificate2(cdata, senha)
-                    : new X509Certificate2(cdata);
+                fs.Close();
+                fs.Dispose();
 
-            fs.Close();
-            fs.Dispose();
-
-            return objCertificado;
+                return objCertificado;
+            }
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             }
 
             XmlNodeList
-                nodes = doc.GetElementsByTagName(nomeTag);
+                nodes = doc.GetElementsByTagName(nomeTag ?? string.Empty);
 
             // With a matching nomeTag, each such element gets its own signature appended as its
             // last child. Otherwise one signature is appended to the root element.
@@ -193,8 +193,12 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             XmlNodeList
                 nodeList = doc.GetElementsByTagName("NFe");
 
-            // The reference points to the infNFe of the first NFe element only. It covers the
-            // whole document when that child has no Id.
+            // Several NFe elements each get their own signature, referencing their own infNFe.
+            if (nodeList.Count > 1)
+                return AssinaXML(cert, arquivo, salvar, "NFe", "infNFe");
+
+            // The reference points to the infNFe of the single NFe element. It covers the whole
+            // document when that child has no Id.
             XmlNode
                 nNode = nodeList.Item(0);
 
@@ -225,8 +229,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             foreach (XmlNode
                 nodes in nodeList)
             {
-                // The same signature is copied into every NFe element, though its reference was
-                // taken from the first one.
+                // Reached with at most one NFe element, which receives the signature.
                 nodes.AppendChild(doc.ImportNode(xmlDigitalSignature, true));
             }
 

@@ -10,7 +10,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         private readonly Encoding encoding;
 
         //chave no formato DES
-        private static byte[] key = new byte[0];
+        private readonly byte[] key;
 
         //parametros de inicialização
         private static readonly byte[] iv = { 0x12, 0x34, 0x56, 0x78, 0x90, 0xAB, 0xCD, 0xEF };
@@ -74,9 +74,9 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return "";
+                throw new InvalidOperationException("Não foi possível decriptografar a linha: " + ex.Message, ex);
             }
         }
 

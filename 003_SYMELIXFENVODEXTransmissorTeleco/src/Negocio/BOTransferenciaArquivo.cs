@@ -65,7 +65,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                     string linha;
                     while ((linha = leitor.ReadLine()) != null)
                     {
-                        conteudo += linha;
+                        conteudo += linha + Environment.NewLine;
 
                         if (conteudo.Length > 5000000)
                         {
@@ -97,7 +97,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                         string linha;
                         while ((linha = leitor.ReadLine()) != null)
                         {
-                            conteudo += linha;
+                            conteudo += linha + Environment.NewLine;
 
                             if (conteudo.Length > 5000000)
                             {
@@ -126,10 +126,11 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         public bool ParticionarArquivoOtimizado(FileInfo arquivo, string novoNomeArquivo, string dirArquivosCriptografados, out string msgErro)
         {
             const int BYTESPARTICAO = 5120000;
+            FileStream fs = null;
 
             try
             {
-                FileStream fs = new FileStream(dirArquivosCriptografados + @"\" + novoNomeArquivo, FileMode.Open, FileAccess.Read);
+                fs = new FileStream(dirArquivosCriptografados + @"\" + novoNomeArquivo, FileMode.Open, FileAccess.Read);
 
                 int arrSize = int.Parse((fs.Length).ToString()) / BYTESPARTICAO;
                 int tamanhoUltimoArray = int.Parse((fs.Length).ToString()) % BYTESPARTICAO;
@@ -173,6 +174,10 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             {
                 msgErro = "Erro ao particionar arquivo [" + arquivo.Name + "]: " + ex.Message + Environment.NewLine;
                 return false;
+            }
+            finally
+            {
+                fs?.Dispose();
             }
         }
 
@@ -447,11 +452,14 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                                 }
                                 break;
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
                                 Thread.Sleep(10000);
                                 if ((tentativa = tentativa + 1) > 10)
-                                    break;
+                                {
+                                    msgErro = ex.Message;
+                                    return false;
+                                }
                             }
 
                             Application.DoEvents();
@@ -710,7 +718,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                 {
                     lock (sw)
                     {
-                        sw.WriteLine("{0:dd/MM/yyyy hh:mm:ss}|{1}{2}|arquivo transferido com sucesso.",
+                        sw.WriteLine("{0:dd/MM/yyyy HH:mm:ss}|{1}{2}|arquivo transferido com sucesso.",
                                                                         System.DateTime.Now,
                                                                         cnpj,
                                                                         arquivo

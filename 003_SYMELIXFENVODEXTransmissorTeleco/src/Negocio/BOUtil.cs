@@ -376,7 +376,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         {
             try
             {
-                var email = new MailMessage();
+                using var email = new MailMessage();
                 // IsBodyHtml is set to true further down before sending, so the body is sent as
                 // HTML.
                 email.IsBodyHtml = false;
@@ -390,7 +390,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                 // empty catch below.
                 email.To.Add(To);
 
-                var client = new SmtpClient("smtp.transmissor.example");
+                using var client = new SmtpClient("smtp.transmissor.example");
                 client.Send(email);
             }
             catch (Exception)
@@ -579,7 +579,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         {
             StringBuilder sb = new StringBuilder();
             // Streams the file to SHA-512 and returns 128 lowercase hex characters.
-            using (FileStream fs = new FileStream(caminhoArquivo, FileMode.Open))
+            using (FileStream fs = new FileStream(caminhoArquivo, FileMode.Open, FileAccess.Read))
             {
                 System.Security.Cryptography.HashAlgorithm sha512 = new System.Security.Cryptography.SHA512CryptoServiceProvider();
                 if (sha512 != null)

@@ -77,8 +77,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Servico
             {
                 TOArquivoImportado[] arquivos = serviceClient.ListarArquivosComAutenticacao(hashcert, refInicial, refFinal, cnpjTmp, nomeArquivo);
 
-                // A null reply from the service is passed on as null, while a failed call yields
-                // an empty list, so callers must handle both.
+                // A null reply from the service is passed on as null, while a failed call throws.
                 return arquivos != null ? arquivos.ToList() : null;
             }
             catch (System.Exception)
@@ -86,7 +85,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Servico
                 // The client is aborted on failure, but the finally block still calls Close
                 // afterwards.
                 serviceClient.Abort();
-                return new List<TOArquivoImportado>();
+                throw;
             }
             finally
             {
@@ -109,13 +108,13 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Servico
                 // The list must not be null; its items are sent as an array in the same order.
                 TOReciboImportacao[] recibos = serviceClient.ListarRecibosComAutenticacao(hashcert, lista.ToArray());
 
-                // Null from the service becomes null here; an exception becomes an empty list.
+                // Null from the service becomes null here; an exception reaches the caller.
                 return recibos != null ? recibos.ToList() : null;
             }
             catch (System.Exception)
             {
                 serviceClient.Abort();
-                return new List<TOReciboImportacao>();
+                throw;
             }
             finally
             {

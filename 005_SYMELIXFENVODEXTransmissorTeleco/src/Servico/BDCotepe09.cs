@@ -25,13 +25,13 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Servico
                 // formatting or validation.
                 TOCotepe09Controle[] arquivos = serviceClient.ListarArquivos(mesAnoInicial, mesAnoFinal, cnpj);
 
-                // Null reply stays null; only exceptions produce an empty list.
+                // Null reply stays null; an exception reaches the caller.
                 return arquivos != null ? arquivos.ToList() : null;
             }
             catch (System.Exception)
             {
                 serviceClient.Abort();
-                return new List<TOCotepe09Controle>();
+                throw;
             }
             finally
             {
@@ -61,7 +61,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Servico
             catch (System.Exception)
             {
                 serviceClient.Abort();
-                return new List<TOCotepe09Controle>();
+                throw;
             }
             finally
             {
@@ -85,13 +85,13 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Servico
                 // be null.
                 Cotepe09Recibos retorno = serviceClient.ListarRecibosComAutenticacao(hashcert, (long)tocontrole.SEQ_COTEPE09, cnpj);
 
-                // A reply whose Recibos is null throws inside the try and ends as an empty list.
+                // A reply whose Recibos is null throws inside the try and reaches the caller.
                 return retorno != null ? retorno.Recibos.ToList() : null;
             }
             catch (System.Exception)
             {
                 serviceClient.Abort();
-                return new List<TOReciboCotepe09>();
+                throw;
             }
             finally
             {

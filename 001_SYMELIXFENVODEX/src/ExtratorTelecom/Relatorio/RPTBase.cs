@@ -83,7 +83,7 @@ namespace SYMELIX.FENVODEX.ExtratorTelecom.Relatorio
 
             try
             {
-                var mail = new MailMessage
+                using var mail = new MailMessage
                 {
                     IsBodyHtml = false,
                     Body = mensagem,
@@ -95,10 +95,13 @@ namespace SYMELIX.FENVODEX.ExtratorTelecom.Relatorio
                 // stay open until then.
                 mail.Attachments.Add(new Attachment(stream, "Arquivo.pdf"));
                 // O servidor vem de system.net/mailSettings do .config do programa.
-                var smtp = new SmtpClient();
+                using var smtp = new SmtpClient();
                 smtp.Send(mail);
             }
-            catch (Exception) {}
+            catch (Exception ex)
+            {
+                throw new Exception("Não foi possível enviar o relatório por e-mail: " + ex.Message, ex);
+            }
         }
 
         protected override void Dispose(bool disposing)

@@ -87,6 +87,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
             // INI lacks either entry for this type. Existing entries are never overwritten here.
             if (!_selecao)
             {
+                _erro = true;
                 BOIniManager ini = new BOIniManager(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config.ini"));
 
                 // Index 0 maps to the Convênio 115 section, and any other index maps to the COTEPE

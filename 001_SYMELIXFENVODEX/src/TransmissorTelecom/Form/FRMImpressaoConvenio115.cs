@@ -166,8 +166,8 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
                 MessageBox.Show("Selecione um ou mais arquivos para imprimir!");
                 return;
             }
-            // The button stays disabled while receipts are fetched. The finally block re-enables
-            // it even when the call throws, since there is no catch here.
+            // The button stays disabled while receipts are fetched. A failure, such as a checked
+            // placeholder line, is shown, and the finally block re-enables the button.
             this.HabilitaImpressao(false);
             try
             {
@@ -180,7 +180,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
                     arquivos.Add(to);
                 }
 
-                string msgErro = "";
+                string msgErro = "Nenhum recibo encontrado para os arquivos selecionados!";
                 TOReciboImportacao[] recibos = new Convenio115Client().ListarRecibos(arquivos.ToArray());
 
                 if (recibos == null)
@@ -205,6 +205,10 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
                 report.DataSource = dsRecibos;
                 report.ReportName = "RPTReciboImportacao.rdlc";
                 report.Show();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(string.Format("Erro ao imprimir os recibos.{0}{1}", Environment.NewLine, ex.Message), "Erro!", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
@@ -247,8 +251,8 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
         /// <summary>
         /// Rebuilds a record from a line built in btnListar_Click by splitting on '|'. The file
         /// name must not contain '|', and the status must be a single trailing character. For
-        /// example, "12       | 03/2024 | … | Status = A" gives SEQ_CONTROLE 12 and status "A". A
-        /// checked placeholder line has no numeric first field.
+        /// example, "12       | 03/2024 | … | Status = A" gives SEQ_CONTROLE 12, REF_ANO_MES "2403"
+        /// and status "A". A checked placeholder line has no numeric first field.
         /// </summary>
         private void GetDadosArquivo(string registro, out TOArquivoImportado to)
         {
@@ -256,8 +260,8 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
             to = new TOArquivoImportado
             {
                 SEQ_CONTROLE = Convert.ToInt32(dados[0]),
-                REF_ANO_MES = dados[1],
-                NOM_ARQ_CONTROLE = dados[2],
+                REF_ANO_MES = dados[1].Trim().Substring(5, 2) + dados[1].Trim().Substring(0, 2),
+                NOM_ARQ_CONTROLE = dados[2].Trim(),
                 NUM_CNPJ_CONCESSIONARIA = Regex.Replace(dados[3], "[^\\d]", ""),
                 COD_SIT_ARQ_CONTROLE = dados[4].Substring(dados[4].Length - 1, 1).Trim()
             };

@@ -179,7 +179,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
 				foreach (object text in this.cklRecibos.CheckedItems)
 				{
 					this.GetDadosArquivo(text.ToString(), out TOCotepe09Controle tOCotepe09Controle);
-					string text2 = "";
+					string text2 = "Nenhum recibo encontrado para o arquivo " + tOCotepe09Controle.NOM_ARQ_COTEPE09.Trim() + "!";
 					string cnpj = this.txtCNPJ.Text.Trim();
 					// The sequence goes through int.Parse, so it must fit in an int before
 					// widening to long.
@@ -187,7 +187,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
 					if (cotepe09Recibos == null)
 					{
 						MessageBox.Show(text2);
-						return;
+						continue;
 					}
 					var imp = new RPTBase()
 					{
@@ -196,6 +196,10 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
 					};
 					imp.Show();
 				}
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show("Erro ao imprimir os recibos." + Environment.NewLine + ex.Message, "Erro!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 			finally
 			{

@@ -30,9 +30,10 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
         //previne que o form seja fechado
         private void FrmProgresso_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Cancelling the close keeps the form alive so the same instance can be shown again;
-            // Close() from the button also ends here, hiding it and restoring the default caption.
-            e.Cancel = true;
+            // Cancelling a user's or the program's close keeps the form alive so the same instance
+            // can be shown again; Close() from the button also ends here, hiding it and restoring
+            // the default caption. An application exit or shutdown is not held back.
+            e.Cancel = e.CloseReason == CloseReason.UserClosing || e.CloseReason == CloseReason.None;
             this.Hide();
             this.Text = "Andamento das atividades";
         }
