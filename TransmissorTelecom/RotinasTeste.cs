@@ -159,11 +159,11 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom
             // Assinando os arquivos da transmissão
             if (certificado != null && !string.IsNullOrEmpty(dirdest) && Directory.Exists(dirdest))
             {
-                string notProp = BoCertificado.ObterIdProprietarioCertificado(certificado);
+                string idProprietario = BoCertificado.ObterIdProprietarioCertificado(certificado);
 
-                msg = $@"Realizando a assinatura eletrônica dos arquivos.";
+                msg = "Realizando a assinatura eletrônica dos arquivos.";
                 lstmens.Add(msg);
-                if (!BdTransferencia.CriarArquivoCertificadoDigital(certificado, arqcontr.FullName, nomerecontr, notProp, dirdest, out msgErro))
+                if (!BdTransferencia.CriarArquivoCertificadoDigital(certificado, arqcontr.FullName, nomerecontr, idProprietario, dirdest, out msgErro))
                 {
                     lstmens.Add(msgErro);
                     return;

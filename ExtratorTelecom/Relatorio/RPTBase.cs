@@ -56,7 +56,7 @@ namespace SYMELIX.FENVODEX.ExtratorTelecom.Relatorio
             // entry.
             get { return rpt.LocalReport.DataSources[0]; }
         }
-        private void RPTReciboImportacao_Load(object sender, EventArgs e)
+        private void RPTBase_Load(object sender, EventArgs e)
         {
             if (Tipo == TipoRelatorio.RECIBO_PROCESSAMENTO)
             {
@@ -147,7 +147,7 @@ namespace SYMELIX.FENVODEX.ExtratorTelecom.Relatorio
             Name = "RPTBase";
             Text = "RPTReciboImportacao";
             WindowState = FormWindowState.Maximized;
-            Load += new EventHandler(RPTReciboImportacao_Load);
+            Load += new EventHandler(RPTBase_Load);
             ((ISupportInitialize)RelatorioBindingSource).EndInit();
             ResumeLayout(false);
             PerformLayout();

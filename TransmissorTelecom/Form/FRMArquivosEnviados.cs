@@ -162,18 +162,18 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
                 // re-filter it without a new query. Rows with a status other than 3, 4 or 5 appear
                 // in no grid.
                 _arqsEmProcessamento =
-                    listaArquivos.Where(x => x.SituacaoArquivo == 3).OrderBy(x => x.DataHoraRecebimento).ToList();
+                    listaArquivos.Where(x => x.SituacaoArquivo == (int)SituacaoArquivo.EmProcessamento).OrderBy(x => x.DataHoraRecebimento).ToList();
                 FillGrid(gridProcessamento, lblTotalArqEmProc, _arqsEmProcessamento);
                 // The filter handler reads _arqsEmProcessamento, so the field is assigned before
                 // the combo is rebound.
                 FillStatusFiltro(_arqsEmProcessamento);
 
                 FillGrid(gridProcessados, lblTotalArqProc,
-                         listaArquivos.Where(x => x.SituacaoArquivo == 4).OrderBy(x => x.DataHoraProcessamento).
+                         listaArquivos.Where(x => x.SituacaoArquivo == (int)SituacaoArquivo.Processado).OrderBy(x => x.DataHoraProcessamento).
                              ToList());
 
                 FillGrid(gridErro, lblTotalArqErro,
-                         listaArquivos.Where(x => x.SituacaoArquivo == 5).OrderBy(x => x.DataHoraSituacaoArquivo).ToList
+                         listaArquivos.Where(x => x.SituacaoArquivo == (int)SituacaoArquivo.Erro).OrderBy(x => x.DataHoraSituacaoArquivo).ToList
                              ());
             }
             catch (Exception ex)
@@ -332,7 +332,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
                 return;
             }
             // Matching is exact string equality, and the filter runs in memory only.
-            var arquivosFiltrados = (_arqsEmProcessamento.Where(x => x.DetalheSituacaoArquivo == filtro).ToList());
+            var arquivosFiltrados = _arqsEmProcessamento.Where(x => x.DetalheSituacaoArquivo == filtro).ToList();
             FillGrid(gridProcessamento, lblTotalArqEmProc, arquivosFiltrados);
         }
 
@@ -352,7 +352,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
             // every "C.0". For example, "XYZC.001" gives XYZD.001, XYZM.001 and XYZI.001. For .TXT
             // names these three fields are left empty.
             TOReciboEntregaRelatorio[] listaRecibos =
-                new Convenio115Client().ListarRecibosEntrega(nomeArquivos?.ToArray()).Select(
+                new Convenio115Client().ListarRecibosEntrega(nomeArquivos.ToArray()).Select(
                     x => new TOReciboEntregaRelatorio
                     {
                         NomeControle = x.NomeArquivo,
@@ -370,7 +370,6 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
                 ReportName = "RPTReciboEntrega.rdlc",
             };
             relatorio.Show();
-            return;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
         private System.Windows.Forms.Label LbOrigem;
         private System.Windows.Forms.TextBox TxOrigem;
         private System.Windows.Forms.TextBox TxDestino;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label LbDestino;
         private System.Windows.Forms.Button BtSelDestino;
         private System.Windows.Forms.FolderBrowserDialog BDirOrigem;
         private System.Windows.Forms.FolderBrowserDialog BDirDestino;
@@ -66,9 +66,9 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
             _erro = false;
             // SelectedIndexChanged does not fire when the index is set to the value it already
             // has, so in that case the folders are reloaded explicitly here.
-            Boolean isChanged = (CbTipo.SelectedIndex == tipo);
+            Boolean mesmoTipo = (CbTipo.SelectedIndex == tipo);
             CbTipo.SelectedIndex = tipo;
-            if (isChanged)
+            if (mesmoTipo)
             {
                 DefineDiretorios();
             }
@@ -290,7 +290,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
             this.LbOrigem = new System.Windows.Forms.Label();
             this.TxOrigem = new System.Windows.Forms.TextBox();
             this.TxDestino = new System.Windows.Forms.TextBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.LbDestino = new System.Windows.Forms.Label();
             this.BtSelDestino = new System.Windows.Forms.Button();
             this.BDirOrigem = new System.Windows.Forms.FolderBrowserDialog();
             this.BDirDestino = new System.Windows.Forms.FolderBrowserDialog();
@@ -334,14 +334,14 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
             this.TxDestino.Size = new System.Drawing.Size(518, 31);
             this.TxDestino.TabIndex = 5;
             // 
-            // label1
+            // LbDestino
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(12, 98);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(43, 13);
-            this.label1.TabIndex = 4;
-            this.label1.Text = "Destino";
+            this.LbDestino.AutoSize = true;
+            this.LbDestino.Location = new System.Drawing.Point(12, 98);
+            this.LbDestino.Name = "LbDestino";
+            this.LbDestino.Size = new System.Drawing.Size(43, 13);
+            this.LbDestino.TabIndex = 4;
+            this.LbDestino.Text = "Destino";
             // 
             // BtSelDestino
             // 
@@ -390,7 +390,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
             this.Controls.Add(this.CbTipo);
             this.Controls.Add(this.LbTipo);
             this.Controls.Add(this.TxDestino);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.LbDestino);
             this.Controls.Add(this.BtSelDestino);
             this.Controls.Add(this.TxOrigem);
             this.Controls.Add(this.LbOrigem);

@@ -118,7 +118,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
 				// Refresh and DoEvents paint the waiting message before the blocking search call.
 				Refresh();
 				Application.DoEvents();
-				string text = "";
+				string mensagem = "";
 				// Both masked boxes exclude literals, so "03/2024" as typed is passed as "032024".
 				var listaArquivos = new BDCotepe09().ListarArquivos(
 					txtAnoMesInicial.Text,
@@ -137,13 +137,13 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
 				}
 				else
 				{
-					if (text == "")
+					if (mensagem == "")
 					{
-						text = "Nenhum arquivo encontrado para os critérios de pesquisa informados!";
+						mensagem = "Nenhum arquivo encontrado para os critérios de pesquisa informados!";
 					}
 					cklRecibos.Items.Clear();
-					cklRecibos.Items.Add(text);
-					MessageBox.Show(text);
+					cklRecibos.Items.Add(mensagem);
+					MessageBox.Show(mensagem);
 				}
 				// Leaves the total empty when the search returns null.
 				txtTotalRecibosListados.Text = (listaArquivos != null) ? listaArquivos.Count.ToString() : null;
@@ -179,14 +179,14 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
 				foreach (object text in this.cklRecibos.CheckedItems)
 				{
 					this.GetDadosArquivo(text.ToString(), out TOCotepe09Controle tOCotepe09Controle);
-					string text2 = "Nenhum recibo encontrado para o arquivo " + tOCotepe09Controle.NOM_ARQ_COTEPE09.Trim() + "!";
+					string msgSemRecibo = "Nenhum recibo encontrado para o arquivo " + tOCotepe09Controle.NOM_ARQ_COTEPE09.Trim() + "!";
 					string cnpj = this.txtCNPJ.Text.Trim();
 					// The sequence goes through int.Parse, so it must fit in an int before
 					// widening to long.
-					Cotepe09Recibos cotepe09Recibos = new Cotepe09Client().ListarRecibos((long)int.Parse(tOCotepe09Controle.SEQ_COTEPE09.ToString()), cnpj);
+					Cotepe09Recibos cotepe09Recibos = new Cotepe09Client().ListarRecibos(int.Parse(tOCotepe09Controle.SEQ_COTEPE09.ToString()), cnpj);
 					if (cotepe09Recibos == null)
 					{
-						MessageBox.Show(text2);
+						MessageBox.Show(msgSemRecibo);
 						continue;
 					}
 					var imp = new RPTBase()
@@ -220,7 +220,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
 
 		private void GetDadosArquivo(string registro, out TOCotepe09Controle to)
 		{
-			string[] array = registro.Split(new char[]
+			string[] campos = registro.Split(new char[]
 			{
 				'|'
 			});
@@ -230,11 +230,11 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
 			// character is cut.
 			to = new TOCotepe09Controle
 			{
-				SEQ_COTEPE09 = (decimal)Convert.ToInt32(array[0]),
-				REF_ANO_MES = array[1],
-				NOM_ARQ_COTEPE09 = array[2],
-				NUM_CNPJ_CONCESSIONARIA = Regex.Replace(array[3], "[^\\d]", ""),
-				COD_SIT_ARQ_COTEPE09 = array[4].Substring(array[4].Length - 1, 1).Trim()
+				SEQ_COTEPE09 = Convert.ToInt32(campos[0]),
+				REF_ANO_MES = campos[1],
+				NOM_ARQ_COTEPE09 = campos[2],
+				NUM_CNPJ_CONCESSIONARIA = Regex.Replace(campos[3], "[^\\d]", ""),
+				COD_SIT_ARQ_COTEPE09 = campos[4].Substring(campos[4].Length - 1, 1).Trim()
 			};
 		}
 

@@ -111,7 +111,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
                     // shown.
                     this.Invoke(new EventHandler((sender, e) =>
                     {
-                        this.LbMensagem.Text = (msg);
+                        this.LbMensagem.Text = msg;
                         this.Barra.Update();
                         System.Windows.Forms.Application.DoEvents();
                     }));
