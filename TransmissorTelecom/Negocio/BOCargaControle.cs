@@ -458,7 +458,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
 
                 // The emitter data is parsed only for validation. The object is not returned to
                 // the caller.
-                var obj = new TOCotepe09Item
+                var emitente = new TOCotepe09Item
                 {
                     NUM_CNPJ_EMITENTE = String.Format("{0:00000000000000}", BOUtil.ConverteToInt64(BOUtil.GetSomenteDigitos(linha.Substring(164, 14)))),
                     NUM_IE_EMITENTE = String.Format("{0:0000000000000}", BOUtil.ConverteToInt64(BOUtil.GetSomenteDigitos(linha.Substring(178, 14)))),
@@ -474,15 +474,15 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                     VAL_OUTROS = BOUtil.ConverteToDouble(linha.Substring(304, 12), 2),
                 };
 
-                if (!BOUtil.ValidarCNPJ(obj.NUM_CNPJ_EMITENTE))
+                if (!BOUtil.ValidarCNPJ(emitente.NUM_CNPJ_EMITENTE))
                 {
-                    msgErro += String.Format("- CNPJ da emitente ({0}) inválido na linha {1}.{2}", obj.NUM_CNPJ_EMITENTE, linha, Environment.NewLine);
+                    msgErro += String.Format("- CNPJ da emitente ({0}) inválido na linha {1}.{2}", emitente.NUM_CNPJ_EMITENTE, linha, Environment.NewLine);
                     return false;
                 }
 
-                if (!BOUtil.ValidarInscricaoEstadualDF(obj.NUM_IE_EMITENTE))
+                if (!BOUtil.ValidarInscricaoEstadualDF(emitente.NUM_IE_EMITENTE))
                 {
-                    msgErro += String.Format("- CF/DF da emitente ({0}) inválido na linha {1}.{2}", obj.NUM_IE_EMITENTE, linha, Environment.NewLine);
+                    msgErro += String.Format("- CF/DF da emitente ({0}) inválido na linha {1}.{2}", emitente.NUM_IE_EMITENTE, linha, Environment.NewLine);
                     return false;
                 }
 
@@ -496,13 +496,13 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                 }
 
                 // The modelo and série fields are trimmed, so a blank field counts as empty.
-                if (obj.DES_MODELO_FISCAL.Equals(""))
+                if (emitente.DES_MODELO_FISCAL.Equals(""))
                 {
                     msgErro += String.Format("- Modelo do Documento Fiscal não informado na linha {0}.{1}", linha, Environment.NewLine);
                     return false;
                 }
 
-                if (obj.NUM_SERIE_FISCAL.Equals(""))
+                if (emitente.NUM_SERIE_FISCAL.Equals(""))
                 {
                     msgErro += String.Format("- Série/Subsérie do Documento Fiscal não informado na linha {0}.{1}", linha, Environment.NewLine);
                     return false;

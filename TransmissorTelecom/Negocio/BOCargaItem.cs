@@ -19,7 +19,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         /// <param name="totalRegistros"></param>
         /// <param name="msgErro"></param>
         /// <returns></returns>
-        public  bool ValidarArquivoItem(string arquivoItem, int versao, out TOItem toItem, out int totalRegistros, out string msgErro)
+        public bool ValidarArquivoItem(string arquivoItem, int versao, out TOItem toItem, out int totalRegistros, out string msgErro)
         {
             // Returns true only when msgErro stays empty. Length errors are collected and reading
             // goes on. A hash mismatch or an exception replaces msgErro and gives false. An empty
@@ -114,11 +114,11 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                     }
                 }
             }
-            catch (Exception Ex)
+            catch (Exception ex)
             {
                 // Overwrites earlier messages. totalRegistros names the line being read when the
                 // failure happened.
-                msgErro = $"ERRO: A rotina ValidarArquivoItem({arquivoItem}) gerou uma excessão ({Ex.Message}) ao tentar processar a linha {totalRegistros}";
+                msgErro = $"ERRO: A rotina ValidarArquivoItem({arquivoItem}) gerou uma excessão ({ex.Message}) ao tentar processar a linha {totalRegistros}";
             }
             return (msgErro == "");
         }

@@ -19,7 +19,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         /// <param name="totalRegistros"></param>
         /// <param name="msgErro"></param>
         /// <returns></returns>
-        public  bool ValidarArquivoMestre(string arquivoMestre, int versao, out TOMestre toMestre, out int totalRegistros, out string msgErro)
+        public bool ValidarArquivoMestre(string arquivoMestre, int versao, out TOMestre toMestre, out int totalRegistros, out string msgErro)
         {
             // Returns true only when msgErro stays empty. Length errors accumulate. A hash
             // mismatch, an exception or more than 1,000,000 lines replaces msgErro and gives
@@ -30,12 +30,9 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
 
             try
             {
-                using (
-                    StreamReader leArquivo = new StreamReader(arquivoMestre, BOUtil.EncodingIso88591())
-                    )
+                using (StreamReader leArquivo = new StreamReader(arquivoMestre, BOUtil.EncodingIso88591()))
                 {
-                    string
-                        linha;
+                    string linha;
                     while ((linha = leArquivo.ReadLine()) != null)
                     {
                         totalRegistros++;
@@ -84,9 +81,9 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                     return false;
                 }
             }
-            catch (Exception Ex)
+            catch (Exception ex)
             {
-                msgErro = $"ERRO: A rotina ValidarArquivoMestre({arquivoMestre}) gerou uma excessão ({Ex.Message}) ao tentar processar a linha {totalRegistros}{Environment.NewLine}";
+                msgErro = $"ERRO: A rotina ValidarArquivoMestre({arquivoMestre}) gerou uma excessão ({ex.Message}) ao tentar processar a linha {totalRegistros}{Environment.NewLine}";
             }
 
             return (msgErro == "");

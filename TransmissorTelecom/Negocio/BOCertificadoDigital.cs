@@ -30,18 +30,15 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             // With somenteValidos, keeps only certificates that have a private key and whose
             // validity window contains the current local time. Otherwise the whole store is
             // returned.
-            X509Certificate2Collection
-                listaRetorno = new X509Certificate2Collection();
+            X509Certificate2Collection listaRetorno = new X509Certificate2Collection();
 
-            X509Store
-                store = new X509Store(local);
+            X509Store store = new X509Store(local);
 
             store.Open(OpenFlags.ReadOnly);
 
             if (somenteValidos)
             {
-                foreach (X509Certificate2
-                    certificate in store.Certificates)
+                foreach (X509Certificate2 certificate in store.Certificates)
                 {
                     if (certificate.HasPrivateKey && certificate.NotAfter > DateTime.Now && certificate.NotBefore < DateTime.Now)
                     {
@@ -70,14 +67,12 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         {
             // Find with validOnly true returns only certificates that pass chain validation. The
             // first match, or null, is returned.
-            X509Store
-                store = new X509Store(local);
+            X509Store store = new X509Store(local);
 
             store.Open(OpenFlags.ReadOnly);
 
             //busca certificado pelo criterio informado
-            X509Certificate2Collection
-                certificados = store.Certificates.Find(tipoPesquisa, pesquisa, true);
+            X509Certificate2Collection certificados = store.Certificates.Find(tipoPesquisa, pesquisa, true);
 
             store.Close();
 
@@ -95,23 +90,17 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         public X509Certificate2 BuscaCertificado(string caminhoCertificado, string senha)
         {
             //Carregar o arquivo PFX
-            using (FileStream
-                fs = new FileStream(caminhoCertificado, FileMode.Open, FileAccess.Read))
+            using (FileStream fs = new FileStream(caminhoCertificado, FileMode.Open, FileAccess.Read))
             {
                 // Reads the whole PFX into memory. A null or empty senha uses the constructor
                 // without a password. A wrong password still closes the file.
-                byte[]
-                    cdata = new byte[fs.Length];
+                byte[] cdata = new byte[fs.Length];
 
                 fs.Read(cdata, 0, cdata.Length);
 
-                X509Certificate2
-                    objCertificado = (!string.IsNullOrEmpty(senha))
+                X509Certificate2 objCertificado = (!string.IsNullOrEmpty(senha))
                         ? new X509Certificate2(cdata, senha)
                         : new X509Certificate2(cdata);
-
-                fs.Close();
-                fs.Dispose();
 
                 return objCertificado;
             }
@@ -177,8 +166,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         {
             if (this.AlternativeName(x509Cert))
             {
-                string
-                    stringOid = GetOid("2.16.76.1.3.1");
+                string stringOid = GetOid("2.16.76.1.3.1");
 
                 //verifica se o campo da tag cpf/nome ta preenchido como tbm se a string contem 11 caracteres
                 if (stringOid.Length < 19)
@@ -199,14 +187,13 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             //inicializa variavel global que vai receber o valor de cada OID
             NOME_TEMP = "";
 
-            foreach (X509Extension
-                extensions in x509Cert.Extensions)
+            foreach (X509Extension extensao in x509Cert.Extensions)
             {
                 //testa qual extension é a de subject
-                if (extensions.Oid.Value.Equals("2.5.29.17"))
+                if (extensao.Oid.Value.Equals("2.5.29.17"))
                 {
                     // la vai estar contida as informaçoes do cpf ou cnpj dentro do certificado
-                    NOME_TEMP = extensions.Format(true);
+                    NOME_TEMP = extensao.Format(true);
                     break;
                 }
             }
@@ -236,19 +223,17 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             {
                 // Skips the OID text and one separator character. Then it reads hex byte pairs
                 // three characters apart until one fails to parse or the text ends.
-                int
-                    indice = NOME_TEMP.IndexOf(oid, StringComparison.Ordinal) + oid.Length + 1;
+                int indice = NOME_TEMP.IndexOf(oid, StringComparison.Ordinal) + oid.Length + 1;
 
                 //utiliza-se um acumulador, para cada caracter da string
-                string
-                    str = "";
+                string bytesLidos = "";
 
                 //varre-se a string do inicio em busca dos numeros
                 for (int i = indice; i < NOME_TEMP.Length; i++)
                 {
                     try
                     {
-                        str += byte.Parse(NOME_TEMP.Substring(indice, 2), NumberStyles.HexNumber).ToString(CultureInfo.InvariantCulture) + " ";
+                        bytesLidos += byte.Parse(NOME_TEMP.Substring(indice, 2), NumberStyles.HexNumber).ToString(CultureInfo.InvariantCulture) + " ";
                         indice += 3;
                     }
                     catch (Exception)
@@ -259,17 +244,17 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                     }
                 }
 
-                string[] strArray = str.Trim().Split(' ');
-                string str2 = "";
+                string[] valores = bytesLidos.Trim().Split(' ');
+                string valor = "";
 
-                for (int i = 2; i < strArray.Length; i++)
+                for (int i = 2; i < valores.Length; i++)
                 {
                     // The first two bytes read are dropped and the rest become characters. For
                     // example, "0C 03 41 42 43" yields "ABC".
-                    str2 += ((char)Convert.ToInt32(strArray[i])).ToString();
+                    valor += ((char)Convert.ToInt32(valores[i])).ToString();
                 }
 
-                return str2;
+                return valor;
             }
             return "";
         }

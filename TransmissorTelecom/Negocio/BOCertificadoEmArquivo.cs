@@ -15,8 +15,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         /// </summary>
         public byte[] SignFile(X509Certificate2 cert, string arquivo)
         {
-            SignedCms
-                cms = new SignedCms(new ContentInfo(File.ReadAllBytes(arquivo)), false);
+            SignedCms cms = new SignedCms(new ContentInfo(File.ReadAllBytes(arquivo)), false);
 
             cms.ComputeSignature(new CmsSigner(cert));
 
@@ -28,8 +27,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         /// </summary>
         public void RemoveAssinatura(string arquivo)
         {
-            SignedCms
-                cms = new SignedCms();
+            SignedCms cms = new SignedCms();
 
             cms.Decode(File.ReadAllBytes(arquivo));
             cms.CheckSignature(true);

@@ -27,28 +27,28 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
 
         public string ReadValue(string section, string key)
         {
-            var cString = new string(' ', SIZE).ToCharArray();
-            GetPrivateProfileString(section, key, null, cString, SIZE, iniPath);
-            var myReturnVar = new string(cString);
-            return myReturnVar.Replace('\0', ' ').Trim();
+            var buffer = new string(' ', SIZE).ToCharArray();
+            GetPrivateProfileString(section, key, null, buffer, SIZE, iniPath);
+            var texto = new string(buffer);
+            return texto.Replace('\0', ' ').Trim();
         }
 
         public List<string> GetSections()
         {
-            var cString = new string(' ', SIZE).ToCharArray();
-            GetPrivateProfileString(null, null, null, cString, SIZE, iniPath);
-            var myReturnVar = new string(cString);
-            var secoes = new List<string>(myReturnVar.Split('\0'));
+            var buffer = new string(' ', SIZE).ToCharArray();
+            GetPrivateProfileString(null, null, null, buffer, SIZE, iniPath);
+            var texto = new string(buffer);
+            var secoes = new List<string>(texto.Split('\0'));
             secoes.RemoveRange(secoes.Count - 2, 2);
             return secoes;
         }
 
         public List<string> GetKeys(string section)
         {
-            var cString = new string(' ', SIZE).ToCharArray();
-            GetPrivateProfileString(section, null, null, cString, SIZE, iniPath);
-            var myReturnVar = new string(cString);
-            var chaves = new List<string>(myReturnVar.Split('\0'));
+            var buffer = new string(' ', SIZE).ToCharArray();
+            GetPrivateProfileString(section, null, null, buffer, SIZE, iniPath);
+            var texto = new string(buffer);
+            var chaves = new List<string>(texto.Split('\0'));
             chaves.RemoveRange(chaves.Count - 2, 2);
             return chaves;
         }

@@ -87,7 +87,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
 
                 if (qtdPartStr.Equals("001"))
                 {
-                    File.Move(dirArquivosCriptografados + @"\" + arquivo.Name, dirArquivosCriptografados + @"\" + arquivo.Name + string.Format("_PART.{0:000}-", "001") + "001");
+                    File.Move(dirArquivosCriptografados + @"\" + arquivo.Name, dirArquivosCriptografados + @"\" + arquivo.Name + "_PART.001-001");
                     return true;
                 }
                 else
@@ -153,19 +153,15 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                         fs.Read(arrBuffer, 0, BYTESPARTICAO);
                     }
 
-                    string i3digits = string.Empty;
-                    i3digits = string.Format("{0:000}", (int)(i + 1));
+                    string i3digits = string.Format("{0:000}", i + 1);
 
-                    FileStream fParticionado = new FileStream(dirArquivosCriptografados + @"\" + novoNomeArquivo + string.Format("_PART.{0:000}-", i3digits) + string.Format("{0:000}", arrSize), FileMode.Create, FileAccess.Write);
+                    FileStream fParticionado = new FileStream(dirArquivosCriptografados + @"\" + novoNomeArquivo + "_PART." + i3digits + "-" + string.Format("{0:000}", arrSize), FileMode.Create, FileAccess.Write);
                     using (fParticionado)
                     {
                         foreach (var b in arrBuffer)
                             fParticionado.WriteByte(b);
                     }
                 }
-
-                fs.Close();
-                fs.Dispose();
 
                 msgErro = "";
                 return true;
@@ -251,7 +247,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             RemoteFileInfo request;
             ResponseUploadFile response;
 
-            string hashArquivoBase64 = "";
+            string hashArquivoHexa = "";
 
             string[] pos = { "M.0", "I.0", "D.0", "C.0" };
 
@@ -283,12 +279,12 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                         if (!fiarq.Exists)
                             break;
 
-                        hashArquivoBase64 = BOUtil.ConverteParaHexa(BOUtil.GerarHashArquivo(fiarq.FullName));
+                        hashArquivoHexa = BOUtil.ConverteParaHexa(BOUtil.GerarHashArquivo(fiarq.FullName));
 
                         request = new RemoteFileInfo();
                         request.FileName = fiarq.Name;
                         request.Length = fiarq.Length;
-                        request.HashCode = hashArquivoBase64;
+                        request.HashCode = hashArquivoHexa;
                         request.Email = email;
                         request.Versao = versapp;
 
@@ -394,7 +390,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             ITransferService client = new TransferServiceClient();
             RemoteFileInfo request;
             ResponseUploadFile response;
-            string hashArquivoBase64 = "";
+            string hashArquivoHexa = "";
 
             try
             {
@@ -423,18 +419,18 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                         if (progresso != null)
                             progresso.Performa("Transferindo arquivo de controle identificado como " + fi.Name.ToUpper().Replace(".ZIP", ""));
 
-                        hashArquivoBase64 = BOUtil.ConverteParaHexa(BOUtil.GerarHashArquivo(fi.FullName));
+                        hashArquivoHexa = BOUtil.ConverteParaHexa(BOUtil.GerarHashArquivo(fi.FullName));
 
                         request = new RemoteFileInfo();
                         request.FileName = fi.Name;
                         request.Length = fi.Length;
-                        request.HashCode = hashArquivoBase64;
+                        request.HashCode = hashArquivoHexa;
                         request.Email = email;
                         request.Versao = versapp;
 
                         tentativa = 0;
 
-                        while ((tentativa) <= 10)
+                        while (tentativa <= 10)
                         {
                             try
                             {
@@ -623,9 +619,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                 TransferServiceClient client = new TransferServiceClient();
                 ConsultaEnvioRequest reqenvio = new ConsultaEnvioRequest();
                 reqenvio.controle = arquivoControle.ToUpper();
-                ConsultaEnvioResponse resp = new ConsultaEnvioResponse();
-
-                resp = ((ITransferService)client).ConsultaEnvio(reqenvio);
+                ConsultaEnvioResponse resp = client.ConsultaEnvio(reqenvio);
 
 
                 Dictionary<string, bool> retorno = new Dictionary<string, bool>();
@@ -827,7 +821,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             toReciboImportacao.ArqMestre_NrPrimNF = toControle.NUM_PRIM_NF_MESTRE.ToString("000,000,000");
             toReciboImportacao.ArqMestre_NrUltNF = toControle.NUM_ULT_NF_MESTRE.ToString("000,000,000");
             toReciboImportacao.ArqMestre_QtdNFCanceladas = toControle.QTD_NF_CANCELADAS_MESTRE.ToString("###,###,##0");
-            toReciboImportacao.ArqMestre_QtdReg = toControle.QTD_REG_ARQ_MESTRE.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            toReciboImportacao.ArqMestre_QtdReg = toControle.QTD_REG_ARQ_MESTRE.ToString(CultureInfo.InvariantCulture);
             toReciboImportacao.ArqMestre_SomaTotal = toMestre.VAL_TOTAL.ToString("###,###,###,##0.00");
             toReciboImportacao.ArqMestre_SomaBaseICMS = toMestre.VAL_BC_ICMS.ToString("###,###,###,##0.00");
             toReciboImportacao.ArqMestre_SomaICMS = toMestre.VAL_ICMS.ToString("###,###,###,##0.00");
@@ -842,7 +836,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             toReciboImportacao.ArqItem_NrPrimNF = toReciboImportacao.ArqMestre_NrPrimNF;
             toReciboImportacao.ArqItem_NrUltNF = toReciboImportacao.ArqMestre_NrUltNF;
             toReciboImportacao.ArqItem_QtdItensCancelados = toReciboImportacao.ArqMestre_QtdNFCanceladas;
-            toReciboImportacao.ArqItem_QtdReg = toControle.QTD_REG_ARQ_ITEM.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            toReciboImportacao.ArqItem_QtdReg = toControle.QTD_REG_ARQ_ITEM.ToString(CultureInfo.InvariantCulture);
             toReciboImportacao.ArqItem_SomaTotal = toItem.VAL_TOTAL.ToString("###,###,###,##0.00");
             toReciboImportacao.ArqItem_SomaDesconto = toItem.VAL_DESCONTO.ToString("###,###,###,##0.00");
             toReciboImportacao.ArqItem_SomaAcrescimo = toItem.VAL_ACRESCIMO_DESP.ToString("###,###,###,##0.00");
@@ -864,10 +858,10 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             return (msgErro.Equals("") || msgErro.TrimStart().StartsWith("ADVERTÊNCIA:"));
         }
 
-        public SYMELIX.FENVODEX.TransmissorTelecom.FileTransfer.ConsultaCondicaoResponse ConsultaCondicaoArquivo(string nomecontr, string tipo, int versao, ref string msgErro)
+        public ConsultaCondicaoResponse ConsultaCondicaoArquivo(string nomecontr, string tipo, int versao, ref string msgErro)
         {
             msgErro = "";
-            var ret = new SYMELIX.FENVODEX.TransmissorTelecom.FileTransfer.ConsultaCondicaoResponse() { codigo = -1, mensagem = "", Arquivos = new SYMELIX.FENVODEX.TransmissorTelecom.FileTransfer.TOArquivoTransferido[0] };
+            var ret = new ConsultaCondicaoResponse() { codigo = -1, mensagem = "", Arquivos = new TOArquivoTransferido[0] };
 
             if (string.IsNullOrEmpty(nomecontr?.Trim()))
                 return ret;
@@ -879,7 +873,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                 reqenvio.controle = nomecontr;
                 reqenvio.tipo = tipo;
 
-                return ((ITransferService)client).ConsultaCondicaoArquivo(reqenvio);
+                return client.ConsultaCondicaoArquivo(reqenvio);
             }
             catch (Exception)
             {
@@ -1074,14 +1068,14 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             File.Copy(arquivoFullName, Path.Combine(dirArquivosDestino, arquivoName), true);
         }
 
-        public bool ValidaSequenciaMovimentoC115(string arqucontr, int versao, List<SYMELIX.FENVODEX.TransmissorTelecom.FileTransfer.TOArquivoTransferido> lstarqus, ref string msgerro)
+        public bool ValidaSequenciaMovimentoC115(string arqucontr, int versao, List<TOArquivoTransferido> lstarqus, ref string msgerro)
         {
             msgerro = "";
 
             if (lstarqus == null || (arqucontr.Length != 29 && arqucontr.Length != 33))
                 return true;
 
-            SYMELIX.FENVODEX.TransmissorTelecom.FileTransfer.TOArquivoTransferido toarqu = null;
+            TOArquivoTransferido toarqu = null;
 
             var tiposeq = RetornaSituacaoArquivo(arqucontr, versao);
             if (tiposeq.Equals("X"))
@@ -1258,14 +1252,14 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             return false;
         }
 
-        public bool ValidaSequenciaMovimentoC09(string arqucontr, int versao, List<SYMELIX.FENVODEX.TransmissorTelecom.FileTransfer.TOArquivoTransferido> lstarqus, ref string msgerro)
+        public bool ValidaSequenciaMovimentoC09(string arqucontr, int versao, List<TOArquivoTransferido> lstarqus, ref string msgerro)
         {
             msgerro = "";
 
             if (lstarqus == null || arqucontr.Length != 26)
                 return false;
 
-            SYMELIX.FENVODEX.TransmissorTelecom.FileTransfer.TOArquivoTransferido toarqu = null;
+            TOArquivoTransferido toarqu = null;
 
             // Se o tipo de arquivo for normal
             if (RetornaSituacaoArquivo(arqucontr, versao).Equals("N"))
@@ -1371,7 +1365,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
 
                 // Parseia o mm/yyyy para uma data
                 var partemes = DateTime.MinValue;
-                partemes = DateTime.TryParseExact("0120" + aamm1 + " 00:00:00", "ddyyyyMM HH:mm:ss", CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.AssumeLocal, out partemes) ? partemes : DateTime.MinValue;
+                partemes = DateTime.TryParseExact("0120" + aamm1 + " 00:00:00", "ddyyyyMM HH:mm:ss", CultureInfo.CurrentCulture, DateTimeStyles.AssumeLocal, out partemes) ? partemes : DateTime.MinValue;
 
                 // Determina a versão pela data do movimento
                 versao = partemes.CompareTo(bVersao2APartirDe) > 0 ? 200000 : 100000;
@@ -1413,13 +1407,13 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
                 DownloadRequest request = new DownloadRequest();
                 request.Argumento = versao;
                 request.Operacao = OP_ATUALIZACAO;
-                var retorno = ((ITransferService)client).DownloadFile(request);
+                var retorno = client.DownloadFile(request);
                 if (retorno == null)
                     return false;
 
-                var hash = retorno?.HashCode;
+                var hash = retorno.HashCode;
                 hash = !string.IsNullOrEmpty(hash) ? hash : "";
-                versret = BOUtil.NormalizaVersao(retorno?.Versao);
+                versret = BOUtil.NormalizaVersao(retorno.Versao);
                 if (versao.Equals(versret))
                     return false;
 

@@ -155,7 +155,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         {
             try
             {
-                System.IFormatProvider cultura = new System.Globalization.CultureInfo("pt-BR", true);
+                IFormatProvider cultura = new CultureInfo("pt-BR", true);
 
                 string dataAjustada;
 
@@ -307,20 +307,20 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             var ieSomenteDigitos = ie.Substring(0,13);
             var acum = 0;
             // Weights run 2 to 9 from the rightmost digit leftwards and restart at 2 after 9.
-            var ie2 = 2;
+            var peso = 2;
             var tam = 11;
             var result = 0;
 
             for (var i = tam; i >= 1; i += -1)
             {
                 result = int.Parse(ieSomenteDigitos.Substring(i - 1, 1));
-                result *= ie2;
+                result *= peso;
                 acum += result;
-                ie2++;
+                peso++;
 
-                if (ie2 > 9)
+                if (peso > 9)
                 {
-                    ie2 = 2;
+                    peso = 2;
                 }
             }
 
@@ -331,20 +331,20 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             var dig = (resto < 2 ? "0" : Convert.ToString(11 - resto)).Substring((resto < 2 ? "0" : Convert.ToString(11 - resto)).Length - 1);
             
             acum = 0;
-            ie2 = 2;
+            peso = 2;
             tam = 12;
 
             // The second pass covers 12 digits, including the first check digit just computed.
             for (var i = tam; i >= 1; i += -1)
             {
                 result = int.Parse(ieSomenteDigitos.Substring(i - 1, 1));
-                result *= ie2;
+                result *= peso;
                 acum += result;
-                ie2++;
+                peso++;
 
-                if (ie2 > 9)
+                if (peso > 9)
                 {
-                    ie2 = 2;
+                    peso = 2;
                 }
             }
 
@@ -402,13 +402,11 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
         {
             char[] charValues = input.ToCharArray();                                            
             string hexOutput = String.Empty;
-            foreach (char _eachChar in charValues)
+            foreach (char caractere in charValues)
             {
-               int value = Convert.ToInt32(_eachChar);
-            // Each char becomes hex without padding, so 'A' gives "41" but a char below 0x10 gives
-            // one digit, and the output cannot always be split back.
-            string hexOutput2 = String.Format("{0:X}", value);
-            hexOutput += hexOutput2;
+                // Each char becomes hex without padding, so 'A' gives "41" but a char below 0x10 gives
+                // one digit, and the output cannot always be split back.
+                hexOutput += String.Format("{0:X}", Convert.ToInt32(caractere));
             }
             return hexOutput;
         }
@@ -581,7 +579,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Negocio
             // Streams the file to SHA-512 and returns 128 lowercase hex characters.
             using (FileStream fs = new FileStream(caminhoArquivo, FileMode.Open, FileAccess.Read))
             {
-                System.Security.Cryptography.HashAlgorithm sha512 = new System.Security.Cryptography.SHA512CryptoServiceProvider();
+                HashAlgorithm sha512 = new SHA512CryptoServiceProvider();
                 if (sha512 != null)
                 {
                     byte[] data = sha512.ComputeHash(fs);

@@ -248,7 +248,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Servico
                     DataHoraSituacaoArquivo = a.DataHoraSituacaoArquivo,
                     DetalheErro = a.DetalheSituacaoArquivo,
                     NomeArquivo = a.NomeArquivo,
-                    SituacaoArquivo = a.SituacaoArquivo == (int)SituacaoArquivoRemoto.Processado ? 4 : a.SituacaoArquivo == (int)SituacaoArquivoRemoto.Erro ? 5 : 3,
+                    SituacaoArquivo = a.SituacaoArquivo == (int)SituacaoArquivoRemoto.Processado ? (int)SituacaoArquivo.Processado : a.SituacaoArquivo == (int)SituacaoArquivoRemoto.Erro ? (int)SituacaoArquivo.Erro : (int)SituacaoArquivo.EmProcessamento,
                     DetalheSituacaoArquivo = this.DESCR_SITUACAO_ARQUIVO[a.SituacaoArquivo],
                     TamanhoArquivoMB = a.TamanhoArquivoMB / 1024d < 1d ? 1d : a.TamanhoArquivoMB / 1024d
                 }).ToList();

@@ -533,7 +533,7 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Servico
             return BoTransferenciaArquivo.RetornaVersaoArquivo(nomearq, ref msgerro);
         }
 
-        public FileTransfer.ConsultaCondicaoResponse ConsultaCondicaoArquivo(string nomecontr, string tipo, int versao,
+        public ConsultaCondicaoResponse ConsultaCondicaoArquivo(string nomecontr, string tipo, int versao,
             ref string msgErro)
         {
             return BoTransferenciaArquivo.ConsultaCondicaoArquivo(nomecontr, tipo, versao, ref msgErro);
