@@ -11,31 +11,20 @@ namespace Atualizador
 {
     public partial class FRMPrincipal : Form
     {
-
-
-
-
-
         public FRMPrincipal()
         {
             InitializeComponent();
             AguardaFecharPrograma();
             Thread.Sleep(1000);
-
         }
-        public FRMPrincipal(string versao):this()            
+        public FRMPrincipal(string versao):this()
         {
-
             this.TxVersao.Text = versao;
-            
-
         }
 
         private void AguardaFecharPrograma()
         {
-
             const string nome_programa = "Transmissor Telecom - ";
-
 
             while (true)
             {
@@ -49,18 +38,12 @@ namespace Atualizador
                 Application.DoEvents();
                 Thread.Sleep(500);
             }
-
-
         }
 
         private void IniciaAtualizacao()
         {
-
             try
             {
-                
-
-
                 var folderInstall = AppDomain.CurrentDomain.BaseDirectory;
                 var arq = Path.Combine(folderInstall, "appTransmissorTelecom.exe");
                 if (!File.Exists(arq))
@@ -68,43 +51,33 @@ namespace Atualizador
                     return;
                 }
 
-
                 var verMaisNova = FileVersionInfo.GetVersionInfo(arq).FileVersion;
                 verMaisNova = BOUtil.NormalizaVersao(verMaisNova);
                 verMaisNova = verMaisNova.Replace(".", "_");
 
                 var filezip = Path.Combine(folderInstall, $"Telecom_{verMaisNova}.zip");
 
-
-
-
-
                 if (File.Exists(filezip))
                 {
                     using (var zFile = new ZipFile(filezip))
                     {
-
-
                         AtualizaProgresso((snd, ar) =>
                         {
-
                             TxbLog.Text = "";
                             progressBarFiles.Minimum = 1;
                             progressBarFiles.Maximum = zFile.Count;
                             progressBarFiles.Value = 1;
                             progressBarFiles.Step = 1;
-
                         });
 
-                        foreach (var FILE_ITEM in zFile)
+                        foreach (var item in zFile)
                         {
-
-                            FILE_ITEM.Extract(ExtractExistingFileAction.OverwriteSilently);
+                            item.Extract(ExtractExistingFileAction.OverwriteSilently);
                             Thread.Sleep(500);
 
                             AtualizaProgresso((snd, ar) =>
                             {
-                                TxbLog.Text = "Atualizando: " + FILE_ITEM.FileName + " ";
+                                TxbLog.Text = "Atualizando: " + item.FileName + " ";
                                 progressBarFiles.PerformStep();
                                 Refresh();
                                 Application.DoEvents();
@@ -116,20 +89,15 @@ namespace Atualizador
 
                     try
                     {
-
                         if (File.Exists(filezip))
                         {
                             File.Delete(filezip);
                         }
-
                     }
                     catch
                     {
-
                     }
                 }
-
-
 
                 var proc = new Process()
                 {
@@ -138,7 +106,6 @@ namespace Atualizador
                                      Arguments = Program.LocalFolder
                                  }
                 };
-
 
                 proc.Start();
 
@@ -152,18 +119,14 @@ namespace Atualizador
             {
                 MessageBox.Show(ex.Message + Environment.NewLine + Program.URL + Environment.NewLine + Program.LocalFolder);
             }
-
         }
 
         private void AtualizaProgresso(EventHandler eventHandler)
         {
-            
-
             if (eventHandler is null)
             {
                 return;
             }
-
 
             if (InvokeRequired)
             {
@@ -171,20 +134,14 @@ namespace Atualizador
                 return;
             }
             eventHandler(this, new EventArgs());
-            
         }
-
 
         private void ExecutaAtualizacaoOld()
         {
-
         }
-
-       
 
         private void Form1_Load_Old(object sender, EventArgs e)
         {
-
         }
 
         private void FRMPrincipal_Shown(object sender, EventArgs e)

@@ -59,16 +59,16 @@ namespace Reciclador
                             return;
                         }
 
-                        string versaoServico;
+                        string versaoTransmissor;
 
-                        versaoServico = FileVersionInfo.GetVersionInfo(transmissor).FileVersion;
-                        versaoServico = Rotinas.NormalizaVersao(versaoServico);
-                        versaoServico = versaoServico.Replace(".", "_");
+                        versaoTransmissor = FileVersionInfo.GetVersionInfo(transmissor).FileVersion;
+                        versaoTransmissor = Rotinas.NormalizaVersao(versaoTransmissor);
+                        versaoTransmissor = versaoTransmissor.Replace(".", "_");
 
                         string atualizador = Path.Combine(pastaMatriz, "Atualizador.exe");
-                        string atualizadorM = Path.Combine(pastaMatriz, "Atualizador_" + versaoServico + ".exe");
+                        string atualizadorNovo = Path.Combine(pastaMatriz, "Atualizador_" + versaoTransmissor + ".exe");
                         
-                        if (!File.Exists(atualizadorM))
+                        if (!File.Exists(atualizadorNovo))
                         {
                             return;
                         }
@@ -84,7 +84,7 @@ namespace Reciclador
 
                             // Any failure here is swallowed and retried on the next tick. That
                             // includes a move that fails after the delete has already succeeded.
-                            File.Move(atualizadorM, atualizador);
+                            File.Move(atualizadorNovo, atualizador);
                             // The timer is stopped before the flag is cleared, so no further move
                             // is attempted; the first tick may run before the field is set.
                             _timer?.Change(Timeout.Infinite, Timeout.Infinite);
