@@ -176,14 +176,14 @@ namespace SYMELIX.FENVODEX.TransmissorTelecom.Form
 			{
 				// Every checked item must have the format built by btnListar_Click, since
 				// GetDadosArquivo splits it by position.
-				foreach (object text in this.cklRecibos.CheckedItems)
+				foreach (object registro in this.cklRecibos.CheckedItems)
 				{
-					this.GetDadosArquivo(text.ToString(), out TOCotepe09Controle tOCotepe09Controle);
-					string msgSemRecibo = "Nenhum recibo encontrado para o arquivo " + tOCotepe09Controle.NOM_ARQ_COTEPE09.Trim() + "!";
+					this.GetDadosArquivo(registro.ToString(), out TOCotepe09Controle controle);
+					string msgSemRecibo = "Nenhum recibo encontrado para o arquivo " + controle.NOM_ARQ_COTEPE09.Trim() + "!";
 					string cnpj = this.txtCNPJ.Text.Trim();
 					// The sequence goes through int.Parse, so it must fit in an int before
 					// widening to long.
-					Cotepe09Recibos cotepe09Recibos = new Cotepe09Client().ListarRecibos(int.Parse(tOCotepe09Controle.SEQ_COTEPE09.ToString()), cnpj);
+					Cotepe09Recibos cotepe09Recibos = new Cotepe09Client().ListarRecibos(int.Parse(controle.SEQ_COTEPE09.ToString()), cnpj);
 					if (cotepe09Recibos == null)
 					{
 						MessageBox.Show(msgSemRecibo);
